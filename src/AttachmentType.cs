@@ -1,0 +1,11 @@
+namespace Syncfusion.Pdf.DLS
+{
+    /// <summary>
+    /// Types of file attachments.
+    /// </summary>
+    public enum AttachmentType
+    {
+        DefaultFile,
+        SoundFile
+    }
+}

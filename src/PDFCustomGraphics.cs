@@ -1,0 +1,189 @@
+using System;
+using System.Drawing;
+
+using Syncfusion.DLS;
+using Syncfusion.Layouting;
+using Syncfusion.Pdf.Shared;
+
+namespace Syncfusion.Pdf.DLS
+{
+    /// <summary>
+    /// Draws the laid-out document onto the inner document's pages (or onto a template) through
+    /// the engine's graphics.
+    /// </summary>
+    public class PDFCustomGraphics : CustomGraphics
+    {
+        #region Fields
+        /// <summary>
+        /// The logical document being drawn.
+        /// </summary>
+        private PDFLogicDocument m_document;
+
+        /// <summary>
+        /// The graphics drawn on.
+        /// </summary>
+        private IPDFGraphics m_graphics;
+
+        /// <summary>
+        /// The page drawn on; null while drawing into a template.
+        /// </summary>
+        private IPDFPage m_page;
+
+        /// <summary>
+        /// Measures text when no page is there yet (during layout).
+        /// </summary>
+        private PDFGraphics m_measure = new PDFGraphics();
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Gets the logical document.
+        /// </summary>
+        internal PDFLogicDocument Document
+        {
+            get
+            {
+                return m_document;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the engine graphics drawn on.
+        /// </summary>
+        internal IPDFGraphics PDFGraphics
+        {
+            get
+            {
+                return m_graphics;
+            }
+            set
+            {
+                m_graphics = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets the page drawn on.
+        /// </summary>
+        internal IPDFPage Page
+        {
+            get
+            {
+                return m_page;
+            }
+        }
+        #endregion
+
+        #region Constructor
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PDFCustomGraphics"/> class.
+        /// </summary>
+        /// <param name="document">The document.</param>
+        public PDFCustomGraphics(PDFLogicDocument document)
+        {
+            if (document == null)
+                throw new ArgumentNullException("document");
+            m_document = document;
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Points the graphics at the inner document's last page.
+        /// </summary>
+        internal void UpdatePageGraphics()
+        {
+            m_page = m_document.InnerDocument.LastPage;
+            m_graphics = m_page.Graphics;
+        }
+
+        /// <summary>
+        /// Turns the logical action into the engine's action.
+        /// </summary>
+        /// <param name="action">The action.</param>
+        /// <returns>The engine's action.</returns>
+        internal IPDFAction SetAction(PDFAction action)
+        {
+            if (action == null)
+                throw new ArgumentNullException("action");
+            IPDFAction result = m_document.InnerDocument.CreatePDFAction(action.ActionType);
+            result.Value = action.Value;
+            return result;
+        }
+
+        public override SizeF MeasureString(string text, TextRange range)
+        {
+            PDFTextRange pdfRange = range as PDFTextRange;
+            return m_measure.MeasureString(text, pdfRange.PDFFont, pdfRange.GraphicState);
+        }
+
+        public override void DrawString(string text, TextRange range, RectangleF bounds)
+        {
+            PDFTextRange pdfRange = range as PDFTextRange;
+            pdfRange.LayoutPage = m_page;
+            pdfRange.LayoutBounds = bounds;
+            m_graphics.DrawString(text, pdfRange.PDFFont, pdfRange.GraphicState, bounds);
+        }
+
+        public override void DrawPicture(Picture picture, RectangleF bounds)
+        {
+            throw new NotImplementedException();
+        }
+
+        public override void DrawShape(Shape shape, RectangleF bounds)
+        {
+            throw new NotImplementedException();
+        }
+
+        public override void DrawLine(PointF start, PointF end)
+        {
+            m_graphics.DrawLine(m_document.InnerDocument.CreateGraphicState(), start, end);
+        }
+
+        internal void DrawTextBox(PDFTextBox field, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawCheckBoxRange(PDFCheckBox field, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawComboBox(PDFComboBox field, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawListBox(PDFListBox field, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawButtonRange(PDFButton field, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawRadioButton(PDFRadioButton button, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawComment(PDFComment comment, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawAttachment(PDFFileAttachment attachment, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal void DrawSignature(PDFDigitalSignature signature, LayoutedWidget ltWidget)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+    }
+}

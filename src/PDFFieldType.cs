@@ -1,0 +1,17 @@
+namespace Syncfusion.Pdf.DLS
+{
+    /// <summary>
+    /// Types of form fields.
+    /// </summary>
+    public enum PDFFieldType
+    {
+        Unknown,
+        TextBox,
+        CheckBox,
+        ComboBox,
+        ListBox,
+        Button,
+        RadioButton,
+        RadioGroup
+    }
+}

@@ -1,0 +1,322 @@
+// Stand-in for outside code that this project cannot have (the PDF engine's interactive parts),
+// written from its callers: actions, destinations and links, the outline, template areas, the
+// form and its radio groups.
+using System;
+using System.Collections;
+using System.Drawing;
+using iTextSharp.text.pdf;
+
+namespace Syncfusion.Pdf
+{
+    public interface IPDFAction
+    {
+        PDFActionType ActionType { get; }
+        string Value { get; set; }
+    }
+
+    /// <summary>
+    /// An action of a kind: a script, an address or a named action.
+    /// </summary>
+    public class PDFGeneralAction : IPDFAction
+    {
+        private PDFActionType m_type;
+        private string m_value;
+
+        public PDFGeneralAction(PDFActionType type)
+        {
+            m_type = type;
+        }
+
+        public PDFActionType ActionType
+        {
+            get { return m_type; }
+        }
+
+        public string Value
+        {
+            get { return m_value; }
+            set { m_value = value; }
+        }
+
+        internal iTextSharp.text.pdf.PdfAction ToPdfAction(PdfWriter writer)
+        {
+            switch (m_type)
+            {
+                case PDFActionType.JavaScript:
+                    return iTextSharp.text.pdf.PdfAction.JavaScript(m_value, writer);
+                case PDFActionType.Uri:
+                    return new iTextSharp.text.pdf.PdfAction(m_value);
+            }
+            iTextSharp.text.pdf.PdfAction action = new iTextSharp.text.pdf.PdfAction();
+            action.Put(PdfName.S, PdfName.Named);
+            action.Put(PdfName.N, new PdfName(m_value));
+            return action;
+        }
+    }
+
+    /// <summary>
+    /// The document's own actions.
+    /// </summary>
+    public class PDFActions
+    {
+        private IPDFAction m_open;
+
+        public IPDFAction Open
+        {
+            get { return m_open; }
+            set { m_open = value; }
+        }
+    }
+
+    public interface IPDFDestination
+    {
+        IPDFPage Page { get; }
+        PointF Location { get; }
+    }
+
+    /// <summary>
+    /// A place on a page (top-left coordinates).
+    /// </summary>
+    public class PDFDestination : IPDFDestination
+    {
+        private IPDFPage m_page;
+        private PointF m_location;
+
+        public PDFDestination(IPDFPage page, PointF location)
+        {
+            m_page = page;
+            m_location = location;
+        }
+
+        public IPDFPage Page
+        {
+            get { return m_page; }
+        }
+
+        public PointF Location
+        {
+            get { return m_location; }
+        }
+    }
+
+    /// <summary>
+    /// An outline entry and the entries beneath it.
+    /// </summary>
+    public class PDFOutline
+    {
+        private string m_title;
+        private IPDFDestination m_destination;
+        private PDFOutlineCollection m_children = new PDFOutlineCollection();
+
+        public PDFOutline(string title, IPDFDestination destination)
+        {
+            m_title = title;
+            m_destination = destination;
+        }
+
+        public string Title
+        {
+            get { return m_title; }
+        }
+
+        public IPDFDestination Destination
+        {
+            get { return m_destination; }
+        }
+
+        public PDFOutlineCollection Children
+        {
+            get { return m_children; }
+        }
+    }
+
+    /// <summary>
+    /// Outline entries in order.
+    /// </summary>
+    public class PDFOutlineCollection
+    {
+        private ArrayList m_items = new ArrayList();
+
+        public PDFOutline Add(string title, IPDFDestination destination)
+        {
+            PDFOutline outline = new PDFOutline(title, destination);
+            m_items.Add(outline);
+            return outline;
+        }
+
+        public int Count
+        {
+            get { return m_items.Count; }
+        }
+
+        public PDFOutline this[int index]
+        {
+            get { return (PDFOutline)m_items[index]; }
+        }
+    }
+
+    /// <summary>
+    /// An area whose template the engine puts on the pages it belongs to.
+    /// </summary>
+    public class PDFTemplateArea
+    {
+        public AlignmentStyle Alignment = AlignmentStyle.None;
+        public bool Background;
+        public PDFDockStyle Dock = PDFDockStyle.None;
+        public bool Even = true;
+        public bool Foreground = true;
+        public bool Odd = true;
+        private RectangleF m_bounds;
+        private PDFTemplate m_template;
+
+        public PDFTemplateArea(RectangleF bounds)
+        {
+            m_bounds = bounds;
+            m_template = new PDFTemplate(bounds.Location, bounds.Size);
+        }
+
+        public RectangleF Bounds
+        {
+            get { return m_bounds; }
+        }
+
+        public IPDFTemplate Template
+        {
+            get { return m_template; }
+        }
+    }
+
+    /// <summary>
+    /// The document's template areas.
+    /// </summary>
+    public class PDFTemplateAreaCollection
+    {
+        private ArrayList m_areas = new ArrayList();
+
+        public PDFTemplateArea Add(RectangleF bounds)
+        {
+            PDFTemplateArea area = new PDFTemplateArea(bounds);
+            m_areas.Add(area);
+            return area;
+        }
+
+        public int Count
+        {
+            get { return m_areas.Count; }
+        }
+
+        public PDFTemplateArea this[int index]
+        {
+            get { return (PDFTemplateArea)m_areas[index]; }
+        }
+    }
+
+    public interface IPDFRadioGroup
+    {
+        IPDFPage Page { get; }
+    }
+
+    /// <summary>
+    /// One radio field whose buttons may stand on several pages.
+    /// </summary>
+    public class PDFRadioField : IPDFRadioGroup
+    {
+        private IPDFPage m_page;
+
+        public PDFRadioField(IPDFPage page)
+        {
+            m_page = page;
+        }
+
+        public IPDFPage Page
+        {
+            get { return m_page; }
+        }
+    }
+
+    /// <summary>
+    /// The document's form.
+    /// </summary>
+    public class PDFAcroForm
+    {
+        private bool m_flatten;
+
+        /// <summary>
+        /// Gets whether every field is drawn on its page with no field left.
+        /// </summary>
+        public bool IsFlatten
+        {
+            get { return m_flatten; }
+        }
+
+        public void Flatten()
+        {
+            m_flatten = true;
+        }
+
+        public IPDFRadioGroup CreateRadioGroup(IPDFPage page)
+        {
+            return new PDFRadioField(page);
+        }
+    }
+
+    public interface IPDFCertificate
+    {
+        byte[] SerialNumber { get; }
+        IPDFCertificate Clone();
+    }
+
+    public interface IPDFCertificateStore : IDisposable
+    {
+        IPDFCertificate FindBySerialID(byte[] serial);
+    }
+}
+
+namespace Syncfusion.Pdf
+{
+    /// <summary>
+    /// A certificate with the private key it signs with.
+    /// </summary>
+    public class PDFCertificate : IPDFCertificate
+    {
+        public byte[] SerialNumber
+        {
+            get { throw new NotImplementedException(); }
+        }
+
+        public IPDFCertificate Clone()
+        {
+            throw new NotImplementedException();
+        }
+    }
+
+    /// <summary>
+    /// A store of certificates: a PFX file or a system store.
+    /// </summary>
+    public class PDFCertificateStore : IPDFCertificateStore
+    {
+        public PDFCertificateStore()
+            : this(StoreType.My)
+        {
+        }
+
+        public PDFCertificateStore(StoreType storeType)
+        {
+            throw new NotImplementedException();
+        }
+
+        public PDFCertificateStore(string pfxFileName, string password)
+        {
+            throw new NotImplementedException();
+        }
+
+        public IPDFCertificate FindBySerialID(byte[] serial)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
