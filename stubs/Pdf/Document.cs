@@ -405,7 +405,12 @@ namespace Syncfusion.Pdf
                 SizeF size = page.ActualSize;
                 doc.SetPageSize(new iTextSharp.text.Rectangle(size.Width, size.Height));
                 if (i == 0)
+                {
                     doc.Open();
+                    if (!string.IsNullOrEmpty(m_properties.Producer))
+                        writer.Info.Put(PdfName.Producer, new PdfString(m_properties.Producer, PdfObject.TEXT_UNICODE));
+                    writer.Info.Put(PdfName.Creationdate, new PdfDate(m_properties.CreationDate));
+                }
                 else
                     doc.NewPage();
                 writer.PageEmpty = false;
@@ -420,6 +425,23 @@ namespace Syncfusion.Pdf
                 ((PDFGraphics)page.Graphics).Write(context);
             }
             doc.Close();
+            byte[] data = stream.ToArray();
+            if (m_compression == CompressionLevel.None)
+                data = Decompress(data);
+            return data;
+        }
+
+        /// <summary>
+        /// Rewrites the page content streams uncompressed (iText always compresses them).
+        /// </summary>
+        private byte[] Decompress(byte[] data)
+        {
+            PdfReader reader = new PdfReader(data, m_security.IsEncrypted ? System.Text.Encoding.ASCII.GetBytes(m_security.OwnerPassword ?? string.Empty) : null);
+            for (int i = 1; i <= reader.NumberOfPages; i++)
+                reader.SetPageContent(i, reader.GetPageContent(i), PdfStream.NO_COMPRESSION);
+            MemoryStream stream = new MemoryStream();
+            PdfStamper stamper = new PdfStamper(reader, stream);
+            stamper.Close();
             return stream.ToArray();
         }
 
