@@ -799,15 +799,14 @@ namespace Syncfusion.Pdf.DLS
         private IPDFFont CreateTrueTypeEmbeddedFont()
         {
             IPDFFont font = null;
-            // With no file name set, an installed system font is used instead, added without
-            // embedding.
+            // With no file name set, the installed system font is embedded instead.
             if(this.FontFileName != null)
             {
                 font = (IPDFFont)m_document.Fonts.Add(this.FontFileName);
             }
             else
             {
-                font = CreateSystemFont(false);
+                font = CreateSystemFont(true);
             }
             SetFontSettings(font);
             return font;

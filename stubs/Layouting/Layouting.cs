@@ -271,9 +271,9 @@ namespace Syncfusion.Layouting
                     AddToLine(item, SizeF.Empty, null, info);
                 }
                 if (info.IsLineBreak)
-                    FlushLine(paragraph, left, right);
+                    FlushLine(paragraph, left, right, true);
             }
-            FlushLine(paragraph, left, right);
+            FlushLine(paragraph, left, right, true);
         }
 
         private void LayoutText(Paragraph paragraph, TextRange range, LayoutInfo info, float left, float right)
@@ -337,6 +337,45 @@ namespace Syncfusion.Layouting
         /// </summary>
         private void FlushLine(Paragraph paragraph, float left, float right)
         {
+            FlushLine(paragraph, left, right, false);
+        }
+
+        /// <summary>
+        /// Widens the line's text by the extra width, shared out over its spaces.
+        /// </summary>
+        private void Justify(float extra)
+        {
+            int spaces = 0;
+            foreach (LayoutedWidget lw in m_line)
+                spaces += CountSpaces(lw.Text);
+            if (spaces == 0 || extra <= 0)
+                return;
+            float offset = 0;
+            foreach (LayoutedWidget lw in m_line)
+            {
+                RectangleF b = lw.Bounds;
+                float grow = extra * CountSpaces(lw.Text) / spaces;
+                lw.Bounds = new RectangleF(b.X + offset, b.Y, b.Width + grow, b.Height);
+                offset += grow;
+            }
+        }
+
+        private static int CountSpaces(string text)
+        {
+            int count = 0;
+            if (text != null)
+            {
+                foreach (char c in text.TrimEnd(' '))
+                {
+                    if (c == ' ')
+                        count++;
+                }
+            }
+            return count;
+        }
+
+        private void FlushLine(Paragraph paragraph, float left, float right, bool last)
+        {
             if (m_line.Count == 0)
             {
                 m_x = left;
@@ -352,7 +391,9 @@ namespace Syncfusion.Layouting
             if (m_y + height > m_client.Bottom && m_y > m_client.Top)
                 NewPage(m_page.Setup);
             float shift = 0;
-            if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Center)
+            if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Justify && !last)
+                Justify(right - left - width);
+            else if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Center)
                 shift = (right - left - width) / 2;
             else if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Right)
                 shift = right - left - width;

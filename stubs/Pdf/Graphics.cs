@@ -328,8 +328,12 @@ namespace Syncfusion.Pdf
                     cb.SetTextRenderingMode((int)s.RenderMode);
                 if (s.HorizontalScaling >= 0)
                     cb.SetHorizontalScaling(s.HorizontalScaling);
-                if (s.WordSpace != 0)
-                    cb.SetWordSpacing(s.WordSpace);
+                float wordSpace = s.WordSpace;
+                int spaces = text.TrimEnd(' ').Split(' ').Length - 1;
+                if (s.TextAlignment == TextAlignment.Justify && spaces > 0 && bounds.Width > width)
+                    wordSpace += (bounds.Width - width) / spaces;
+                if (wordSpace != 0)
+                    cb.SetWordSpacing(wordSpace);
                 if (s.CharacterSpace != 0)
                     cb.SetCharacterSpacing(s.CharacterSpace);
                 if (s.TextRise != 0)
