@@ -127,12 +127,33 @@ namespace Syncfusion.Pdf.DLS
 
         public override void DrawPicture(Picture picture, RectangleF bounds)
         {
-            throw new NotImplementedException();
+            PDFPicture pdfPicture = picture as PDFPicture;
+            IPDFGraphicState state = StylesConvertor.ConvertStyle(pdfPicture, m_document);
+            m_graphics.DrawImage(pdfPicture.Image, pdfPicture.MaskImage, state, bounds);
         }
 
         public override void DrawShape(Shape shape, RectangleF bounds)
         {
-            throw new NotImplementedException();
+            IPDFGraphicState state = StylesConvertor.ConvertStyle(shape, m_document);
+            switch (shape.ShapeType)
+            {
+                case ShapeType.Ellipse:
+                    m_graphics.DrawEllipse(state, bounds);
+                    break;
+                case ShapeType.Line:
+                    m_graphics.DrawLine(state, bounds.Location, new PointF(bounds.Right, bounds.Bottom));
+                    break;
+                default:
+                    m_graphics.DrawRectangle(state, bounds);
+                    break;
+            }
+            // The text takes its colour from its character format, so it has a state of its own.
+            TextShape textShape = shape as TextShape;
+            if (textShape != null)
+            {
+                PDFCharacterFormat format = textShape.CharacterFormat as PDFCharacterFormat;
+                m_graphics.DrawString(textShape.Text, format.PDFFont, StylesConvertor.ConvertStyle(textShape, m_document), bounds);
+            }
         }
 
         public override void DrawLine(PointF start, PointF end)

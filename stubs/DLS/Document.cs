@@ -88,6 +88,19 @@ namespace Syncfusion.DLS
         }
 
         /// <summary>
+        /// Adds a shape style (a master style) that shapes take by name.
+        /// </summary>
+        public IShapeStyle AddShapeStyle(string styleName)
+        {
+            if (styleName == null)
+                throw new ArgumentNullException("styleName");
+            Style style = (Style)CreateStyleImpl(StyleType.MasterStyle);
+            style.Name = styleName;
+            m_styles.Add(style);
+            return style as IShapeStyle;
+        }
+
+        /// <summary>
         /// Finds a style by its name.
         /// </summary>
         public IStyle GetStyle(string name)
