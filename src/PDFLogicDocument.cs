@@ -85,8 +85,7 @@ namespace Syncfusion.Pdf.DLS
         /// <value>The document.</value>
         protected internal PDFDocument InnerDocument
         {
-            // This is null until one of the Save overloads has run, and it is replaced on every
-            // save.
+            // The document is made with one, and each save replaces it.
             get
             {
                 return m_innerDocument;
@@ -132,8 +131,6 @@ namespace Syncfusion.Pdf.DLS
         /// <value>The fonts.</value>
         internal IPDFFontCollection Fonts
         {
-            // This reads through InnerDocument, so it only works after a Save has created the
-            // inner document.
             get
             {
                 return InnerDocument.Fonts;
@@ -237,6 +234,7 @@ namespace Syncfusion.Pdf.DLS
         /// </summary>
         public PDFLogicDocument()
         {
+            m_innerDocument = new PDFDocument();
         }
         /// <summary>
         /// Initializes a new instance of the <see cref="PDFLogicDocument"/> class.
@@ -246,6 +244,7 @@ namespace Syncfusion.Pdf.DLS
         {
             // Base content is imported first and the PDF-specific settings are copied afterwards,
             // so the base import cannot overwrite them.
+            m_innerDocument = new PDFDocument();
             base.ImportContent(document);
             CloneFrom(document);
         }
@@ -353,7 +352,6 @@ namespace Syncfusion.Pdf.DLS
         /// <returns>Instance of the IPDFAction implementing class.</returns>
         public IPDFAction CreatePDFAction(PDFActionType actionType)
         {
-            // This also depends on InnerDocument, which exists only after a Save call.
             return InnerDocument.CreatePDFAction(actionType);
         }
 
@@ -371,8 +369,6 @@ namespace Syncfusion.Pdf.DLS
         /// </summary>
         public void Close()
         {
-            // The document is closed only if a Save has created the inner document; before that,
-            // nothing is done.
             if ((this.InnerDocument) != null)
             {
                 this.InnerDocument.Close();

@@ -400,8 +400,9 @@ namespace Syncfusion.Layouting
             foreach (LayoutedWidget lw in m_line)
             {
                 RectangleF b = lw.Bounds;
-                // Items stand on the line's bottom; a bottom margin raises one, a top one lowers it.
-                float top = m_y + height - b.Height + b.Y;
+                // Items stand on the line's bottom, a bottom margin raising one; an item of no size
+                // (a bookmark) marks the line's top.
+                float top = b.Height == 0 ? m_y : m_y + height - b.Height;
                 lw.Bounds = new RectangleF(b.X + shift, top, b.Width, b.Height);
                 m_page.Widgets.Add(lw);
             }

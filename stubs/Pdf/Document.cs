@@ -330,7 +330,22 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void CreateTextLink(IPDFPage page, IPDFDestination destination, RectangleF bounds)
         {
-            throw new NotImplementedException();
+            if (page == null)
+                throw new ArgumentNullException("page");
+            if (destination == null)
+                throw new ArgumentNullException("destination");
+            page.Graphics.Add(delegate(PDFWriteContext c)
+            {
+                PDFPage target = (PDFPage)destination.Page;
+                PdfDestination dest = new PdfDestination(PdfDestination.XYZ, destination.Location.X, target.ActualSize.Height - destination.Location.Y, 0);
+                dest.AddPage(c.Writer.GetPageReference(target.Number));
+                iTextSharp.text.Rectangle r = c.ToPdfRectangle(bounds);
+                PdfAnnotation link = new PdfAnnotation(c.Writer, r.Left, r.Bottom, r.Right, r.Top, new iTextSharp.text.pdf.PdfAction());
+                link.Remove(PdfName.A);
+                link.Put(PdfName.Subtype, PdfName.Link);
+                link.Put(PdfName.Dest, dest);
+                c.Writer.AddAnnotation(link);
+            });
         }
 
         public IPDFGraphicState CreateGraphicState()
@@ -423,7 +438,15 @@ namespace Syncfusion.Pdf
                 context.ColorSpace = m_viewerPreferences.ColorSpace;
                 context.PageNumber = i + 1;
                 ((PDFGraphics)page.Graphics).Write(context);
+                for (int t = 0; t < m_templates.Count; t++)
+                {
+                    if (m_templates[t].IsOnPage(i + 1))
+                        m_templates[t].Write(context, writer, size);
+                }
             }
+            if (m_actions.Open != null)
+                writer.SetOpenAction(((PDFGeneralAction)m_actions.Open).ToPdfAction(writer));
+            m_bookmarks.Write(writer, writer.RootOutline);
             doc.Close();
             byte[] data = stream.ToArray();
             if (m_compression == CompressionLevel.None)

@@ -135,6 +135,30 @@ namespace Syncfusion.Pdf
     /// </summary>
     public class PDFOutlineCollection
     {
+        /// <summary>
+        /// Writes the entries under the parent entry of iText's outline.
+        /// </summary>
+        internal void Write(PdfWriter writer, PdfOutline parent)
+        {
+            foreach (PDFOutline item in m_items)
+            {
+                PDFPage page = item.Destination == null ? null : item.Destination.Page as PDFPage;
+                PdfOutline outline;
+                if (page != null)
+                {
+                    PdfDestination dest = new PdfDestination(PdfDestination.XYZ, item.Destination.Location.X, page.ActualSize.Height - item.Destination.Location.Y, 0);
+                    dest.AddPage(writer.GetPageReference(page.Number));
+                    outline = new PdfOutline(parent, dest, item.Title, true);
+                }
+                else
+                {
+                    // An entry with no place to go gets an action that does nothing.
+                    outline = new PdfOutline(parent, new iTextSharp.text.pdf.PdfAction(), item.Title, true);
+                }
+                item.Children.Write(writer, outline);
+            }
+        }
+
         private ArrayList m_items = new ArrayList();
 
         public PDFOutline Add(string title, IPDFDestination destination)
@@ -168,11 +192,13 @@ namespace Syncfusion.Pdf
         public bool Odd = true;
         private RectangleF m_bounds;
         private PDFTemplate m_template;
+        private PdfTemplate m_written;
+        private PdfWriter m_writtenFor;
 
         public PDFTemplateArea(RectangleF bounds)
         {
             m_bounds = bounds;
-            m_template = new PDFTemplate(bounds.Location, bounds.Size);
+            m_template = new PDFTemplate(PointF.Empty, bounds.Size);
         }
 
         public RectangleF Bounds
@@ -183,6 +209,53 @@ namespace Syncfusion.Pdf
         public IPDFTemplate Template
         {
             get { return m_template; }
+        }
+
+        /// <summary>
+        /// Gets whether the area belongs on the page of the number.
+        /// </summary>
+        internal bool IsOnPage(int number)
+        {
+            return number % 2 == 1 ? Odd : Even;
+        }
+
+        /// <summary>
+        /// Places the template on the page, under or over its content, by dock, alignment or bounds.
+        /// </summary>
+        internal void Write(PDFWriteContext context, PdfWriter writer, SizeF page)
+        {
+            PdfContentByte cb = Background || !Foreground ? writer.DirectContentUnder : writer.DirectContent;
+            // The template is written once a file and placed on each page.
+            if (m_writtenFor != writer)
+            {
+                m_written = m_template.Write(context);
+                m_writtenFor = writer;
+            }
+            PdfTemplate template = m_written;
+            float w = m_bounds.Width;
+            float h = m_bounds.Height;
+            float x = m_bounds.X;
+            float y = m_bounds.Y;
+            switch (Dock)
+            {
+                case PDFDockStyle.Top: x = 0; y = 0; break;
+                case PDFDockStyle.Bottom: x = 0; y = page.Height - h; break;
+                case PDFDockStyle.Left: x = 0; y = 0; break;
+                case PDFDockStyle.Right: x = page.Width - w; y = 0; break;
+                case PDFDockStyle.Fill:
+                    cb.AddTemplate(template, page.Width / w, 0, 0, page.Height / h, 0, 0);
+                    return;
+                default:
+                    if (Alignment != AlignmentStyle.None)
+                    {
+                        int column = ((int)Alignment - 1) % 3;
+                        int row = ((int)Alignment - 1) / 3;
+                        x = (page.Width - w) * column / 2;
+                        y = (page.Height - h) * row / 2;
+                    }
+                    break;
+            }
+            cb.AddTemplate(template, x, page.Height - y - h);
         }
     }
 
