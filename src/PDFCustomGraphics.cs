@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 
 using Syncfusion.DLS;
 using Syncfusion.Layouting;
@@ -193,12 +194,55 @@ namespace Syncfusion.Pdf.DLS
 
         internal void DrawComment(PDFComment comment, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFTextAnnotation annotation = new PDFTextAnnotation();
+            annotation.Bounds = ltWidget.Bounds;
+            annotation.Text = comment.Text;
+            annotation.Color = comment.Color;
+            annotation.Icon = comment.IconType;
+            annotation.Open = comment.Open;
+            annotation.AddTo(m_page);
         }
 
         internal void DrawAttachment(PDFFileAttachment attachment, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            // The bytes come from the file, or from the stream of an attachment read from XML.
+            byte[] data;
+            if (attachment.FilePath != null)
+            {
+                data = File.ReadAllBytes(attachment.FilePath);
+            }
+            else
+            {
+                MemoryStream stream = new MemoryStream();
+                attachment.Stream.Position = 0;
+                byte[] buffer = new byte[4096];
+                for (int read = attachment.Stream.Read(buffer, 0, buffer.Length); read > 0; read = attachment.Stream.Read(buffer, 0, buffer.Length))
+                    stream.Write(buffer, 0, read);
+                data = stream.ToArray();
+            }
+            PDFAnnotation annotation;
+            if (attachment.AttachmentType == AttachmentType.SoundFile)
+            {
+                PDFSoundAnnotation sound = new PDFSoundAnnotation();
+                sound.Data = data;
+                sound.Rate = attachment.SoundSettings.Rate;
+                sound.Bits = attachment.SoundSettings.Bits;
+                sound.Channels = attachment.SoundSettings.Channels;
+                sound.Encoding = attachment.SoundSettings.Encoding;
+                sound.Icon = attachment.SoundSettings.IconType;
+                annotation = sound;
+            }
+            else
+            {
+                PDFFileAnnotation file = new PDFFileAnnotation();
+                file.Data = data;
+                file.FileName = attachment.FileName;
+                file.Icon = attachment.DefaultSettings.IconType;
+                annotation = file;
+            }
+            annotation.Bounds = ltWidget.Bounds;
+            annotation.Color = attachment.IconColor;
+            annotation.AddTo(m_page);
         }
 
         internal void DrawSignature(PDFDigitalSignature signature, LayoutedWidget ltWidget)
