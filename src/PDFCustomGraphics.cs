@@ -164,32 +164,96 @@ namespace Syncfusion.Pdf.DLS
 
         internal void DrawTextBox(PDFTextBox field, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFFormField formField = CreateFormField(field, PDFFormFieldType.TextBox);
+            formField.Text = field.Caption;
+            formField.MultiLine = field.MultiLine;
+            formField.Password = field.Password;
+            formField.MaxLength = field.MaxLength;
+            formField.Font = field.Font;
+            AddField(formField, ltWidget);
         }
 
         internal void DrawCheckBoxRange(PDFCheckBox field, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFFormField formField = CreateFormField(field, PDFFormFieldType.CheckBox);
+            formField.Checked = field.Checked;
+            AddField(formField, ltWidget);
         }
 
         internal void DrawComboBox(PDFComboBox field, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFFormField formField = CreateChoiceField(field, PDFFormFieldType.ComboBox);
+            formField.Editable = field.Editable;
+            AddField(formField, ltWidget);
         }
 
         internal void DrawListBox(PDFListBox field, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            AddField(CreateChoiceField(field, PDFFormFieldType.ListBox), ltWidget);
         }
 
         internal void DrawButtonRange(PDFButton field, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFFormField formField = CreateFormField(field, PDFFormFieldType.Button);
+            formField.Text = field.Caption;
+            formField.Font = field.Font;
+            if (field.Actions.Activate != null)
+                formField.Action = SetAction(field.Actions.Activate);
+            AddField(formField, ltWidget);
         }
 
         internal void DrawRadioButton(PDFRadioButton button, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFRadioGroup group = button.Group;
+            // The group's first page creates the engine's group; its buttons may follow on others.
+            group.Page = m_page;
+            PDFFieldBase field = group.PDFGroup.Field;
+            field.Name = group.Name;
+            field.ToolTip = group.ToolTip;
+            field.ReadOnly = group.ReadOnly;
+            field.Flatten = group.Flatten;
+            SetStyle(field, group.CreateStyle, group.BackColor, group.ForeColor, group.BorderColor, group.BorderStyle);
+            group.PDFGroup.AddButton(m_page, ltWidget.Bounds, button.Name, button.Checked);
+        }
+
+        /// <summary>
+        /// Makes the engine's field with what every field has.
+        /// </summary>
+        private PDFFormField CreateFormField(PDFField field, PDFFormFieldType type)
+        {
+            PDFFormField formField = new PDFFormField(type);
+            formField.Name = field.Name;
+            formField.ToolTip = field.ToolTip;
+            formField.ReadOnly = field.ReadOnly;
+            formField.Flatten = field.Flatten;
+            SetStyle(formField, field.CreateStyle, field.BackColor, field.ForeColor, field.BorderColor, field.BorderStyle);
+            return formField;
+        }
+
+        private PDFFormField CreateChoiceField(PDFChoiceBox field, PDFFormFieldType type)
+        {
+            PDFFormField formField = CreateFormField(field, type);
+            formField.Items = field.Items;
+            formField.MultiSelect = field.MultiSelect;
+            formField.Sorted = field.Sorted;
+            formField.SpellCheck = field.SpellCheck;
+            formField.CommitOnSelChange = field.CommitOnSelChange;
+            formField.Font = field.Font;
+            return formField;
+        }
+
+        private static void SetStyle(PDFFieldBase field, bool createStyle, PDFColor backColor, PDFColor foreColor, PDFColor borderColor, BorderStyle borderStyle)
+        {
+            field.HasStyle = createStyle;
+            field.BackColor = backColor;
+            field.ForeColor = foreColor;
+            field.BorderColor = borderColor;
+            field.BorderStyle = (int)borderStyle;
+        }
+
+        private void AddField(PDFFormField field, LayoutedWidget ltWidget)
+        {
+            m_document.InnerDocument.Form.AddField(m_page, ltWidget.Bounds, field);
         }
 
         internal void DrawComment(PDFComment comment, LayoutedWidget ltWidget)

@@ -173,7 +173,9 @@ namespace Syncfusion.Pdf.DLS
         /// </summary>
         public void Flatten()
         {
-            (m_doc as PDFLogicDocument).InnerDocument.Form.Flatten();
+            // Each save starts a new inner document, so the form's fields are flattened instead.
+            for (int i = 0, count = m_fields.Count; i < count; i++)
+                m_fields[i].Flatten = true;
         }
     }
 }

@@ -191,8 +191,9 @@ namespace Syncfusion.Pdf.DLS
             get { return m_isCreateStyle; }
         }
         /// <summary>
-        /// The underlying PDF radio group is created only on the first assignment of a non-null
-        /// page. Assigning a different page later keeps the group that already exists.
+        /// The underlying PDF radio group is created on the first assignment of a non-null page in
+        /// each inner document. Assigning a different page later keeps the group that already
+        /// exists.
         /// </summary>
         internal IPDFPage Page
         {
@@ -202,7 +203,7 @@ namespace Syncfusion.Pdf.DLS
                 if (m_page != value)
                 {
                     m_page = value;
-                    if (m_radioGroup == null && m_page != null)
+                    if ((m_radioGroup == null || m_radioGroup.Form != m_doc.InnerDocument.Form) && m_page != null)
                     {
                         m_radioGroup = m_doc.InnerDocument.Form.CreateRadioGroup(m_page);
                     }
@@ -362,9 +363,9 @@ namespace Syncfusion.Pdf.DLS
         }
 
         /// <summary>
-        /// This method checks the button at index and unchecks the previous default, whose index
-        /// starts at 0. m_items must already hold buttons, because a null list throws here.
-        /// Example: with the default at 0, calling it with 2 checks button 2, unchecks button 0,
+        /// This method unchecks the previous default, whose index starts at 0, and checks the
+        /// button at index. m_items must already hold buttons, because a null list throws here.
+        /// Example: with the default at 0, calling it with 2 unchecks button 0, checks button 2,
         /// and stores 2.
         /// </summary>
         public void SetDefaultRadioButton(int index)
@@ -373,12 +374,9 @@ namespace Syncfusion.Pdf.DLS
                 throw new ArgumentOutOfRangeException(
                     "index", index,
                     "Index can't be less than 0 or more than total objects in the collection.");
-            // Re-selecting the current default returns early, so the same button is never checked
-            // and then unchecked.
-            if (index == m_defaultRadioButton) return;
 
-            (m_items[index] as PDFRadioButton).SetChecked(true);
             (m_items[m_defaultRadioButton] as PDFRadioButton).SetChecked(false);
+            (m_items[index] as PDFRadioButton).SetChecked(true);
 
 
             m_defaultRadioButton = index;

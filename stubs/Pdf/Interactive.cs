@@ -284,55 +284,6 @@ namespace Syncfusion.Pdf
         }
     }
 
-    public interface IPDFRadioGroup
-    {
-        IPDFPage Page { get; }
-    }
-
-    /// <summary>
-    /// One radio field whose buttons may stand on several pages.
-    /// </summary>
-    public class PDFRadioField : IPDFRadioGroup
-    {
-        private IPDFPage m_page;
-
-        public PDFRadioField(IPDFPage page)
-        {
-            m_page = page;
-        }
-
-        public IPDFPage Page
-        {
-            get { return m_page; }
-        }
-    }
-
-    /// <summary>
-    /// The document's form.
-    /// </summary>
-    public class PDFAcroForm
-    {
-        private bool m_flatten;
-
-        /// <summary>
-        /// Gets whether every field is drawn on its page with no field left.
-        /// </summary>
-        public bool IsFlatten
-        {
-            get { return m_flatten; }
-        }
-
-        public void Flatten()
-        {
-            m_flatten = true;
-        }
-
-        public IPDFRadioGroup CreateRadioGroup(IPDFPage page)
-        {
-            return new PDFRadioField(page);
-        }
-    }
-
     public interface IPDFCertificate
     {
         byte[] SerialNumber { get; }

@@ -1,0 +1,311 @@
+// Stand-in for outside code that this project cannot have (the PDF engine's form), written from
+// its callers: AcroForm fields and radio groups placed on pages, or drawn flat as their
+// appearance when flattened.
+using System;
+using System.Collections;
+using System.Drawing;
+using iTextSharp.text.pdf;
+using Syncfusion.Pdf.Shared;
+
+namespace Syncfusion.Pdf
+{
+    public enum PDFFormFieldType
+    {
+        TextBox,
+        CheckBox,
+        ComboBox,
+        ListBox,
+        Button
+    }
+
+    /// <summary>
+    /// What a field and its widget show.
+    /// </summary>
+    public abstract class PDFFieldBase
+    {
+        private const int SortFlag = 1 << 19;
+        private const int CommitOnSelChangeFlag = 1 << 26;
+        public string Name;
+        public string ToolTip;
+        public bool ReadOnly;
+        public bool Flatten;
+        public bool HasStyle;
+        public PDFColor BackColor;
+        public PDFColor ForeColor;
+        public PDFColor BorderColor;
+        /// <summary>Solid, dashed, beveled, inset or underline (0-4).</summary>
+        public int BorderStyle;
+
+        /// <summary>
+        /// Sets the style and the flags every field has on iText's field.
+        /// </summary>
+        internal void Apply(BaseField field, PDFWriteContext c)
+        {
+            if (HasStyle)
+            {
+                if (!BackColor.IsEmpty) field.BackgroundColor = c.ToBaseColor(BackColor);
+                if (!BorderColor.IsEmpty) field.BorderColor = c.ToBaseColor(BorderColor);
+                if (!ForeColor.IsEmpty) field.TextColor = c.ToBaseColor(ForeColor);
+                field.BorderStyle = BorderStyle;
+            }
+            if (ReadOnly)
+                field.Options |= BaseField.READ_ONLY;
+        }
+
+        internal void ApplyTo(PdfFormField field)
+        {
+            if (ToolTip != null)
+                field.UserName = ToolTip;
+        }
+
+        internal static int ChoiceFlags(bool sorted, bool commitOnSelChange)
+        {
+            return (sorted ? SortFlag : 0) | (commitOnSelChange ? CommitOnSelChangeFlag : 0);
+        }
+    }
+
+    /// <summary>
+    /// A text box, check box, combo box, list box or button.
+    /// </summary>
+    public class PDFFormField : PDFFieldBase
+    {
+        public PDFFormFieldType Type;
+        public string Text;
+        public bool MultiLine;
+        public bool Password;
+        public int MaxLength;
+        public IPDFFont Font;
+        public bool Checked;
+        public string[] Items;
+        public bool MultiSelect;
+        public bool Sorted;
+        public bool SpellCheck;
+        public bool CommitOnSelChange;
+        public bool Editable;
+        public IPDFAction Action;
+
+        public PDFFormField(PDFFormFieldType type)
+        {
+            Type = type;
+        }
+
+        /// <summary>
+        /// Adds the field to the form, or draws its appearance on the page when flattened.
+        /// </summary>
+        internal void Write(PDFWriteContext c, RectangleF bounds, bool flatten)
+        {
+            iTextSharp.text.Rectangle rect = c.ToPdfRectangle(bounds);
+            PdfFormField field;
+            PdfAppearance appearance;
+            if (Type == PDFFormFieldType.CheckBox)
+            {
+                RadioCheckField check = new RadioCheckField(c.Writer, rect, Name, "Yes");
+                Apply(check, c);
+                check.Checked = Checked;
+                field = flatten ? null : check.CheckField;
+                appearance = flatten ? check.GetAppearance(false, Checked) : null;
+            }
+            else if (Type == PDFFormFieldType.Button)
+            {
+                PushbuttonField button = new PushbuttonField(c.Writer, rect, Name);
+                Apply(button, c);
+                button.Text = Text;
+                SetFont(button);
+                field = flatten ? null : button.Field;
+                appearance = flatten ? button.GetAppearance() : null;
+                if (field != null && Action != null)
+                    field.Action = ((PDFGeneralAction)Action).ToPdfAction(c.Writer);
+            }
+            else
+            {
+                TextField text = new TextField(c.Writer, rect, Name);
+                Apply(text, c);
+                SetFont(text);
+                if (Type == PDFFormFieldType.TextBox)
+                {
+                    text.Text = Text;
+                    text.MaxCharacterLength = MaxLength;
+                    if (MultiLine) text.Options |= BaseField.MULTILINE;
+                    if (Password) text.Options |= BaseField.PASSWORD;
+                }
+                else
+                {
+                    text.Choices = Items;
+                    if (Items != null && Items.Length > 0)
+                        text.ChoiceSelection = 0;
+                    if (Editable) text.Options |= BaseField.EDIT;
+                    if (!SpellCheck) text.Options |= BaseField.DO_NOT_SPELL_CHECK;
+                }
+                if (flatten)
+                {
+                    field = null;
+                    appearance = text.GetAppearance();
+                }
+                else
+                {
+                    appearance = null;
+                    field = Type == PDFFormFieldType.TextBox ? text.GetTextField() : Type == PDFFormFieldType.ComboBox ? text.GetComboField() : text.GetListField();
+                    if (Type != PDFFormFieldType.TextBox)
+                        field.SetFieldFlags(ChoiceFlags(Sorted, CommitOnSelChange) | (MultiSelect ? PdfFormField.FF_MULTISELECT : 0));
+                }
+            }
+            if (field != null)
+            {
+                ApplyTo(field);
+                c.Writer.AddAnnotation(field);
+            }
+            else
+            {
+                // Flattened: the appearance is drawn in the PDF's own coordinates.
+                c.Content.ConcatCtm(1, 0, 0, -1, 0, c.Height);
+                c.Content.AddTemplate(appearance, rect.Left, rect.Bottom);
+            }
+        }
+
+        private void SetFont(BaseField field)
+        {
+            if (Font == null)
+                return;
+            PDFFont font = PDFFontWrapper.GetPDFFont(Font);
+            field.Font = font.BaseFont;
+            field.FontSize = font.Size;
+        }
+    }
+
+    public interface IPDFRadioGroup
+    {
+        PDFAcroForm Form { get; }
+        IPDFPage Page { get; }
+        PDFFieldBase Field { get; }
+        void AddButton(IPDFPage page, RectangleF bounds, string value, bool isChecked);
+    }
+
+    /// <summary>
+    /// One radio field whose buttons may stand on several pages.
+    /// </summary>
+    public class PDFRadioField : PDFFieldBase, IPDFRadioGroup
+    {
+        private PDFAcroForm m_form;
+        private IPDFPage m_page;
+        private ArrayList m_buttons = new ArrayList();
+
+        public PDFRadioField(PDFAcroForm form, IPDFPage page)
+        {
+            m_form = form;
+            m_page = page;
+        }
+
+        public PDFAcroForm Form
+        {
+            get { return m_form; }
+        }
+
+        public IPDFPage Page
+        {
+            get { return m_page; }
+        }
+
+        public PDFFieldBase Field
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Adds a button; the group is written on its first page, or, flattened, each button is
+        /// drawn on its own page.
+        /// </summary>
+        public void AddButton(IPDFPage page, RectangleF bounds, string value, bool isChecked)
+        {
+            object[] button = new object[] { page, bounds, value, isChecked };
+            m_buttons.Add(button);
+            if (Flatten || m_form.IsFlatten)
+            {
+                page.Graphics.Add(delegate(PDFWriteContext c)
+                {
+                    iTextSharp.text.Rectangle rect = c.ToPdfRectangle(bounds);
+                    RadioCheckField radio = CreateButton(c, rect, value, isChecked);
+                    c.Content.ConcatCtm(1, 0, 0, -1, 0, c.Height);
+                    c.Content.AddTemplate(radio.GetAppearance(true, isChecked), rect.Left, rect.Bottom);
+                });
+            }
+            else if (m_buttons.Count == 1)
+            {
+                page.Graphics.Add(new PDFContentWriter(WriteGroup));
+            }
+        }
+
+        private RadioCheckField CreateButton(PDFWriteContext c, iTextSharp.text.Rectangle rect, string value, bool isChecked)
+        {
+            RadioCheckField radio = new RadioCheckField(c.Writer, rect, Name, value);
+            radio.CheckType = RadioCheckField.TYPE_CIRCLE;
+            Apply(radio, c);
+            radio.Checked = isChecked;
+            return radio;
+        }
+
+        private void WriteGroup(PDFWriteContext c)
+        {
+            PdfFormField group = null;
+            foreach (object[] button in m_buttons)
+            {
+                PDFPage page = (PDFPage)button[0];
+                PDFWriteContext inner = new PDFWriteContext();
+                inner.Writer = c.Writer;
+                inner.Height = page.ActualSize.Height;
+                inner.ColorSpace = c.ColorSpace;
+                RadioCheckField radio = CreateButton(inner, inner.ToPdfRectangle((RectangleF)button[1]), (string)button[2], (bool)button[3]);
+                if (group == null)
+                {
+                    group = radio.GetRadioGroup(true, false);
+                    ApplyTo(group);
+                }
+                PdfFormField kid = radio.RadioField;
+                if (page.Number != c.PageNumber)
+                    kid.PlaceInPage = page.Number;
+                group.AddKid(kid);
+                if ((bool)button[3])
+                    group.Put(PdfName.V, new PdfName((string)button[2]));
+            }
+            c.Writer.AddAnnotation(group);
+        }
+    }
+
+    /// <summary>
+    /// The document's form.
+    /// </summary>
+    public class PDFAcroForm
+    {
+        private bool m_flatten;
+
+        /// <summary>
+        /// Gets whether every field is drawn on its page with no field left.
+        /// </summary>
+        public bool IsFlatten
+        {
+            get { return m_flatten; }
+        }
+
+        public void Flatten()
+        {
+            m_flatten = true;
+        }
+
+        public IPDFRadioGroup CreateRadioGroup(IPDFPage page)
+        {
+            return new PDFRadioField(this, page);
+        }
+
+        /// <summary>
+        /// Puts the field on the page in the bounds (top-left page coordinates).
+        /// </summary>
+        public void AddField(IPDFPage page, RectangleF bounds, PDFFormField field)
+        {
+            if (page == null)
+                throw new ArgumentNullException("page");
+            page.Graphics.Add(delegate(PDFWriteContext c)
+            {
+                field.Write(c, bounds, field.Flatten || m_flatten);
+            });
+        }
+    }
+}
