@@ -311,7 +311,14 @@ namespace Syncfusion.Pdf.DLS
 
         internal void DrawSignature(PDFDigitalSignature signature, LayoutedWidget ltWidget)
         {
-            throw new NotImplementedException();
+            PDFSignatureField field = new PDFSignatureField();
+            field.Name = m_document.InnerDocument.GenerateName();
+            field.Certificate = signature.Certificate as PDFCertificate;
+            field.Reason = signature.Reason;
+            field.Location = signature.Location;
+            field.ContactInfo = signature.ContactInfo;
+            field.Flags = signature.VisualEffects;
+            m_document.InnerDocument.Form.AddSignature(m_page, ltWidget.Bounds, field);
         }
         #endregion
     }

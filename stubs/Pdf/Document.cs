@@ -199,18 +199,47 @@ namespace Syncfusion.Pdf
 
         internal void Apply(PdfWriter writer)
         {
-            if (!IsEncrypted)
-                return;
-            int permissions = 0;
-            if (AllowPrint) permissions |= PdfWriter.AllowPrinting;
-            if (AllowEditContent) permissions |= PdfWriter.AllowModifyContents;
-            if (AllowCopyContent) permissions |= PdfWriter.AllowCopy;
-            if (AllowEditAnnotations) permissions |= PdfWriter.AllowModifyAnnotations;
-            if (AllowFillFormFields) permissions |= PdfWriter.AllowFillIn;
-            if (AllowAssembleDocument) permissions |= PdfWriter.AllowAssembly;
-            byte[] user = System.Text.Encoding.ASCII.GetBytes(UserPassword == null ? string.Empty : UserPassword);
-            byte[] owner = string.IsNullOrEmpty(OwnerPassword) ? null : System.Text.Encoding.ASCII.GetBytes(OwnerPassword);
-            writer.SetEncryption(user, owner, permissions, KeyLength == EncryptionKeyLength.Key128Bit ? PdfWriter.STANDARD_ENCRYPTION_128 : PdfWriter.STANDARD_ENCRYPTION_40);
+            if (IsEncrypted)
+                writer.SetEncryption(UserBytes, OwnerBytes, Permissions, Strength);
+        }
+
+        internal void Apply(PdfStamper stamper)
+        {
+            if (IsEncrypted)
+                stamper.SetEncryption(UserBytes, OwnerBytes, Permissions, Strength);
+        }
+
+        private byte[] UserBytes
+        {
+            get { return System.Text.Encoding.ASCII.GetBytes(UserPassword == null ? string.Empty : UserPassword); }
+        }
+
+        /// <summary>
+        /// Gets the password that opens the written file for changes.
+        /// </summary>
+        internal byte[] OwnerBytes
+        {
+            get { return !IsEncrypted || string.IsNullOrEmpty(OwnerPassword) ? null : System.Text.Encoding.ASCII.GetBytes(OwnerPassword); }
+        }
+
+        private int Strength
+        {
+            get { return KeyLength == EncryptionKeyLength.Key128Bit ? PdfWriter.STANDARD_ENCRYPTION_128 : PdfWriter.STANDARD_ENCRYPTION_40; }
+        }
+
+        private int Permissions
+        {
+            get
+            {
+                int permissions = 0;
+                if (AllowPrint) permissions |= PdfWriter.AllowPrinting;
+                if (AllowEditContent) permissions |= PdfWriter.AllowModifyContents;
+                if (AllowCopyContent) permissions |= PdfWriter.AllowCopy;
+                if (AllowEditAnnotations) permissions |= PdfWriter.AllowModifyAnnotations;
+                if (AllowFillFormFields) permissions |= PdfWriter.AllowFillIn;
+                if (AllowAssembleDocument) permissions |= PdfWriter.AllowAssembly;
+                return permissions;
+            }
         }
     }
 
@@ -451,6 +480,8 @@ namespace Syncfusion.Pdf
             byte[] data = stream.ToArray();
             if (m_compression == CompressionLevel.None)
                 data = Decompress(data);
+            if (m_form.Signature != null)
+                data = m_form.Signature.Sign(data, m_security.OwnerBytes);
             return data;
         }
 
@@ -459,11 +490,12 @@ namespace Syncfusion.Pdf
         /// </summary>
         private byte[] Decompress(byte[] data)
         {
-            PdfReader reader = new PdfReader(data, m_security.IsEncrypted ? System.Text.Encoding.ASCII.GetBytes(m_security.OwnerPassword ?? string.Empty) : null);
+            PdfReader reader = new PdfReader(data, m_security.OwnerBytes);
             for (int i = 1; i <= reader.NumberOfPages; i++)
                 reader.SetPageContent(i, reader.GetPageContent(i), PdfStream.NO_COMPRESSION);
             MemoryStream stream = new MemoryStream();
             PdfStamper stamper = new PdfStamper(reader, stream);
+            m_security.Apply(stamper);
             stamper.Close();
             return stream.ToArray();
         }

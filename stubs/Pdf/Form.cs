@@ -276,6 +276,31 @@ namespace Syncfusion.Pdf
     public class PDFAcroForm
     {
         private bool m_flatten;
+        private PDFSignatureField m_signature;
+
+        /// <summary>
+        /// Gets the signature the saved document is signed with, if any.
+        /// </summary>
+        public PDFSignatureField Signature
+        {
+            get { return m_signature; }
+        }
+
+        /// <summary>
+        /// Puts the signature field on the page; the document is signed in it when saved.
+        /// </summary>
+        public void AddSignature(IPDFPage page, RectangleF bounds, PDFSignatureField signature)
+        {
+            if (page == null)
+                throw new ArgumentNullException("page");
+            if (signature == null)
+                throw new ArgumentNullException("signature");
+            m_signature = signature;
+            page.Graphics.Add(delegate(PDFWriteContext c)
+            {
+                signature.Write(c, bounds);
+            });
+        }
 
         /// <summary>
         /// Gets whether every field is drawn on its page with no field left.
