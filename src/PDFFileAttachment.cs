@@ -211,15 +211,15 @@ namespace Syncfusion.Pdf.DLS
         /// </summary>
         public override IParagraphItem Clone(IParagraph paragraph)
         {
-            // MemberwiseClone shares the settings objects, so they are copied field by field
-            // below.
+            // MemberwiseClone shares the settings objects, so the clone drops them and gets its
+            // own, copied field by field below.
             PDFFileAttachment attachment = (PDFFileAttachment)this.MemberwiseClone();
             attachment.SetOwnerParagraph((IParagraph)paragraph as Paragraph, m_iStartIndex);
+            attachment.m_sound = m_sound == null ? null : new SoundAttachmentSettings();
+            attachment.m_file = m_file == null ? null : new FileAttachmentSettings();
       
             if (m_sound != null)
             {
-                // Writing through the clone's shared reference also writes to this instance's
-                // settings, since both point to the same object.
                 attachment.SoundSettings.Bits = m_sound.Bits;
                 attachment.SoundSettings.Channels = m_sound.Channels;
                 attachment.SoundSettings.Encoding = m_sound.Encoding;

@@ -113,17 +113,15 @@ namespace Syncfusion.Pdf.DLS
             newItem.Size = Size;
             newItem.SetChecked(Checked);
             PDFLogicDocument doc = paragraph.Document as PDFLogicDocument;
-            // Groups are matched by name in the target document; a missing group is cloned in and
-            // receives the new button.
+            // Groups are matched by name in the target document; a missing group is cloned in.
+            // Either way the group receives the new button.
             PDFRadioGroup group = doc.Form.RadioGroups[this.Group.Name];
             if (group == null)
             {
                 group = Group.Clone(doc);
                 doc.Form.RadioGroups.Add(group);
-                group.Items.Add(newItem);
             }
-            // When the group already exists, the button is linked to it but not added to its item
-            // list here.
+            group.Items.Add(newItem);
             newItem.Group = group;
 
             return newItem;

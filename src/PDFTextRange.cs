@@ -138,6 +138,9 @@ namespace Syncfusion.Pdf.DLS
         protected internal PDFTextRange(ITextRange txtRange, IParagraph paragraph)
             : base(txtRange, paragraph)
         {
+            IField field = txtRange as IField;
+            if (field != null)
+                m_fieldType = field.FieldType;
         }
 
         #endregion

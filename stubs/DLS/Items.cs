@@ -581,6 +581,16 @@ namespace Syncfusion.DLS
             set { m_name = value; }
         }
 
+        /// <summary>
+        /// The clone is the bookmark of its name in the paragraph's document.
+        /// </summary>
+        public override IParagraphItem Clone(IParagraph paragraph)
+        {
+            BookmarkStart start = (BookmarkStart)base.Clone(paragraph);
+            paragraph.Document.Bookmarks.Add(new Bookmark(start));
+            return start;
+        }
+
         protected internal override void WriteXmlAttributes(IXDLSAttributeWriter writer)
         {
             writer.WriteValue("type", "BookmarkStart");

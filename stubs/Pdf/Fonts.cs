@@ -176,6 +176,14 @@ namespace Syncfusion.Pdf
             get { return m_embedded; }
         }
 
+        /// <summary>
+        /// Gets the file the font was made from; null for an installed font.
+        /// </summary>
+        public string FileName
+        {
+            get { return m_fileName; }
+        }
+
         protected override BaseFont CreateBaseFont()
         {
             string encoding = m_embedded ? BaseFont.IDENTITY_H : BaseFont.CP1252;
