@@ -85,8 +85,9 @@ namespace Syncfusion.Pdf.DLS.Tests
         {
             PDFLogicDocument doc = new PDFLogicDocument();
             IPDFSection section = doc.AddSection();
-            for (int i = 0; i < 57; i++)
-                section.AddParagraph().AppendText("line " + i);
+            // Room for one line of text above the row, and for the row on a page of its own.
+            section.PageSetup.Margins.Bottom = 842 - 72 - 40;
+            section.AddParagraph().AppendText("above");
             IPDFTable table = section.AddParagraph().AppendTable();
             PDFTableRow row = table.AddRow();
             IPDFParagraph cell = (IPDFParagraph)row.Cells[0].AddParagraph();
@@ -97,7 +98,7 @@ namespace Syncfusion.Pdf.DLS.Tests
             PdfReader reader = FormatTests.Save(doc);
             Assert.Equal(2, reader.NumberOfPages);
             Assert.Equal("firstsecondthird", PdfText.Text(reader, 2));
-            Assert.DoesNotContain("first", PdfText.Text(reader, 1));
+            Assert.Equal("above", PdfText.Text(reader, 1));
         }
 
         [Fact]

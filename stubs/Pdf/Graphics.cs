@@ -301,7 +301,10 @@ namespace Syncfusion.Pdf
             }
             if (state.HorizontalScaling >= 0)
                 width = width * state.HorizontalScaling / 100;
-            float height = bf.GetFontDescriptor(BaseFont.ASCENT, f.Size) - bf.GetFontDescriptor(BaseFont.DESCENT, f.Size);
+            // A line of the font is as high as its ascent, descent and line gap.
+            float height = bf.GetFontDescriptor(BaseFont.AWT_ASCENT, f.Size) - bf.GetFontDescriptor(BaseFont.AWT_DESCENT, f.Size) + bf.GetFontDescriptor(BaseFont.AWT_LEADING, f.Size);
+            if (height <= 0)
+                height = bf.GetFontDescriptor(BaseFont.ASCENT, f.Size) - bf.GetFontDescriptor(BaseFont.DESCENT, f.Size);
             return new SizeF(width, height);
         }
 
