@@ -63,16 +63,6 @@ namespace Syncfusion.Pdf.DLS
             }
         }
 
-        /// <summary>
-        /// Gets the page drawn on.
-        /// </summary>
-        internal IPDFPage Page
-        {
-            get
-            {
-                return m_page;
-            }
-        }
         #endregion
 
         #region Constructor

@@ -48,13 +48,6 @@ namespace Syncfusion.DLS
             get { return m_bookmarks; }
         }
 
-        /// <summary>
-        /// Gets the styles of the document.
-        /// </summary>
-        public IList Styles
-        {
-            get { return m_styles; }
-        }
         #endregion
 
         #region Constructors

@@ -129,13 +129,11 @@ namespace Syncfusion.DLS
     /// </summary>
     public class TableRow : XDLSSerializableBase
     {
-        private Table m_owner;
         private CellCollection m_cells;
 
         public TableRow(Table owner)
             : base(owner.Document)
         {
-            m_owner = owner;
             m_cells = ((Document)owner.Document).CreateTableCellCollectionImpl(this);
         }
 
@@ -146,11 +144,6 @@ namespace Syncfusion.DLS
                 throw new ArgumentNullException("row");
             for (int i = 0; i < row.Cells.Count; i++)
                 m_cells.Add(row.Cells[i].CloneImpl(this));
-        }
-
-        public Table OwnerTable
-        {
-            get { return m_owner; }
         }
 
         public CellCollection Cells
@@ -182,13 +175,11 @@ namespace Syncfusion.DLS
     /// </summary>
     public class TableCell : XDLSSerializableBase, IWidget
     {
-        private TableRow m_owner;
         private ParagraphCollection m_paragraphs;
 
         public TableCell(TableRow row)
             : base(row.Document)
         {
-            m_owner = row;
             m_paragraphs = (ParagraphCollection)((Document)row.Document).CreateParagraphCollectionImpl();
         }
 
@@ -199,11 +190,6 @@ namespace Syncfusion.DLS
                 throw new ArgumentNullException("cell");
             for (int i = 0; i < cell.Paragraphs.Count; i++)
                 m_paragraphs.Add(((Paragraph)cell.Paragraphs[i]).CloneImpl(row.Document));
-        }
-
-        public TableRow OwnerRow
-        {
-            get { return m_owner; }
         }
 
         public IParagraphCollection Paragraphs
@@ -243,12 +229,9 @@ namespace Syncfusion.DLS
     /// </summary>
     public class TableColumn : XDLSSerializableBase
     {
-        private Table m_owner;
-
         public TableColumn(Table table)
             : base(table.Document)
         {
-            m_owner = table;
         }
     }
 }

@@ -45,18 +45,11 @@ namespace Syncfusion.Layouting
     /// </summary>
     public class LayoutInfo
     {
-        private ChildrenLayoutDirection m_direction;
         private bool m_isLineBreak;
         private Spacings m_margins = new Spacings();
 
         public LayoutInfo(ChildrenLayoutDirection direction)
         {
-            m_direction = direction;
-        }
-
-        public ChildrenLayoutDirection ChildrenLayoutDirection
-        {
-            get { return m_direction; }
         }
 
         /// <summary>

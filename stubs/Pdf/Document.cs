@@ -278,11 +278,6 @@ namespace Syncfusion.Pdf
             get { return (IPDFPage)m_pages[m_pages.Count - 1]; }
         }
 
-        public IList Pages
-        {
-            get { return m_pages; }
-        }
-
         public ViewerPreferences ViewerPreferences
         {
             get { return m_viewerPreferences; }

@@ -171,11 +171,6 @@ namespace Syncfusion.Pdf
             get { return m_italic; }
         }
 
-        public bool IsEmbedded
-        {
-            get { return m_embedded; }
-        }
-
         /// <summary>
         /// Gets the file the font was made from; null for an installed font.
         /// </summary>

@@ -464,7 +464,6 @@ namespace Syncfusion.Pdf
     public interface IPDFTemplate
     {
         PointF Location { get; }
-        SizeF Size { get; }
         IPDFGraphics Graphics { get; }
     }
 
@@ -486,11 +485,6 @@ namespace Syncfusion.Pdf
         public PointF Location
         {
             get { return m_location; }
-        }
-
-        public SizeF Size
-        {
-            get { return m_size; }
         }
 
         public IPDFGraphics Graphics
