@@ -3,6 +3,9 @@ using System.Text;
 using System.Text.RegularExpressions;
 using iTextSharp.text.pdf;
 
+// The saves share iText's font caches, so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Syncfusion.Pdf.DLS.Tests
 {
     /// <summary>
