@@ -249,10 +249,7 @@ namespace Syncfusion.Pdf
             foreach (object[] button in m_buttons)
             {
                 PDFPage page = (PDFPage)button[0];
-                PDFWriteContext inner = new PDFWriteContext();
-                inner.Writer = c.Writer;
-                inner.Height = page.ActualSize.Height;
-                inner.ColorSpace = c.ColorSpace;
+                PDFWriteContext inner = c.For(null, page.ActualSize.Height);
                 RadioCheckField radio = CreateButton(inner, inner.ToPdfRectangle((RectangleF)button[1]), (string)button[2], (bool)button[3]);
                 if (group == null)
                 {

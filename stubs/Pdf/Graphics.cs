@@ -26,6 +26,17 @@ namespace Syncfusion.Pdf
         public int PageNumber;
 
         /// <summary>
+        /// Gets a context of the same writer and colour space for other content of a height.
+        /// </summary>
+        internal PDFWriteContext For(PdfContentByte content, float height)
+        {
+            PDFWriteContext context = (PDFWriteContext)MemberwiseClone();
+            context.Content = content;
+            context.Height = height;
+            return context;
+        }
+
+        /// <summary>
         /// Converts a colour to the document's colour space.
         /// </summary>
         public BaseColor ToBaseColor(PDFColor color)
@@ -498,12 +509,7 @@ namespace Syncfusion.Pdf
         internal PdfTemplate Write(PDFWriteContext context)
         {
             PdfTemplate template = context.Content.CreateTemplate(m_size.Width, m_size.Height);
-            PDFWriteContext inner = new PDFWriteContext();
-            inner.Writer = context.Writer;
-            inner.Content = template;
-            inner.Height = m_size.Height;
-            inner.ColorSpace = context.ColorSpace;
-            m_graphics.Write(inner);
+            m_graphics.Write(context.For(template, m_size.Height));
             return template;
         }
     }
