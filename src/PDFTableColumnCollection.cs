@@ -15,16 +15,5 @@ namespace Syncfusion.Pdf.DLS
             : base(table)
         {
         }
-
-        /// <summary>
-        /// Gets the column at the index.
-        /// </summary>
-        public new PDFTableColumn this[int index]
-        {
-            get
-            {
-                return base[index] as PDFTableColumn;
-            }
-        }
     }
 }

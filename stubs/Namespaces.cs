@@ -91,25 +91,7 @@ namespace Syncfusion.Pdf.Security
     {
     }
 }
-namespace Syncfusion.Pdf.Implementation
-{
-    /// <summary>
-    /// Keeps the namespace in the assembly; nothing here is called.
-    /// </summary>
-    internal class NamespaceMarker
-    {
-    }
-}
 namespace Syncfusion.Pdf.Implementation.Collections
-{
-    /// <summary>
-    /// Keeps the namespace in the assembly; nothing here is called.
-    /// </summary>
-    internal class NamespaceMarker
-    {
-    }
-}
-namespace Syncfusion.Pdf.Implementation.Objects
 {
     /// <summary>
     /// Keeps the namespace in the assembly; nothing here is called.
@@ -137,15 +119,6 @@ namespace Syncfusion.Pdf.Implementation.Objects.Interactive
     }
 }
 namespace Syncfusion.Pdf.Implementation.XmlSerialization
-{
-    /// <summary>
-    /// Keeps the namespace in the assembly; nothing here is called.
-    /// </summary>
-    internal class NamespaceMarker
-    {
-    }
-}
-namespace Syncfusion.Pdf.Implementation.XmpMetadata
 {
     /// <summary>
     /// Keeps the namespace in the assembly; nothing here is called.

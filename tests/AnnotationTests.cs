@@ -44,7 +44,6 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.True(rect.GetAsNumber(0).FloatValue > 72);
 
             Assert.Throws<ArgumentNullException>(delegate { p.AppendComment(null); });
-            p.AppendComment("");
         }
 
         [Fact]

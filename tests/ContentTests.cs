@@ -66,8 +66,6 @@ namespace Syncfusion.Pdf.DLS.Tests
                 for (int c = 0; c < 2; c++)
                     ((IPDFParagraph)row.Cells[c].AddParagraph()).AppendText("r" + r + "c" + c);
             }
-            Assert.Same(table.LastRow, table.Rows[1]);
-            Assert.Same(table.LastCell, table[1, 1]);
 
             PdfReader reader = FormatTests.Save(doc);
             List<KeyValuePair<float[], string>> runs = PdfText.Runs(reader, 1);

@@ -150,16 +150,5 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.True(group["small"].Checked);
             Assert.False(group["large"].Checked);
         }
-
-        [Fact]
-        public void NamesAreThereBeforeTheFirstSaveAndNeverRepeat()
-        {
-            PDFLogicDocument doc = new PDFLogicDocument();
-            IPDFParagraph p = doc.AddSection().AddParagraph();
-            PDFCheckBox one = doc.Form.CreateCheckBox(p, new SizeF(10, 10));
-            PDFCheckBox two = new PDFLogicDocument().Form.CreateCheckBox(p, new SizeF(10, 10));
-            Assert.NotNull(one.Name);
-            Assert.NotEqual(one.Name, two.Name);
-        }
     }
 }

@@ -159,12 +159,37 @@ namespace Syncfusion.Pdf.DLS.Tests
         }
 
         [Fact]
-        public void CreatePDFFontGivesUsableFonts()
+        public void CreatedFontsAreUsedByFields()
         {
-            Assert.Equal("Helvetica", PDFLogicDocument.CreatePDFFont(FontBaseFamily.Helvetica).FontFamily);
-            Assert.Equal("DejaVu Sans", PDFLogicDocument.CreatePDFFont(DejaVu).FontFamily);
-            Assert.Equal(11, PDFLogicDocument.CreatePDFFont(new Font("DejaVu Serif", 11)).Size);
-            Assert.Equal("STSongLight", PDFLogicDocument.CreatePDFFont(CJKFontFace.STSongLight).FontFamily);
+            IPDFFont[] fonts = new IPDFFont[]
+            {
+                PDFLogicDocument.CreatePDFFont(DejaVu),
+                PDFLogicDocument.CreatePDFFont(new Font("DejaVu Sans Mono", 9)),
+                PDFLogicDocument.CreatePDFFont(new Font("DejaVu Serif", 9), true),
+                PDFLogicDocument.CreatePDFFont(FontBaseFamily.Helvetica),
+                PDFLogicDocument.CreatePDFFont(CJKFontFace.STSongLight)
+            };
+            PDFLogicDocument doc = new PDFLogicDocument();
+            IPDFParagraph p = doc.AddSection().AddParagraph();
+            for (int i = 0; i < fonts.Length; i++)
+            {
+                PDFTextBox box = doc.Form.CreateTextBox(p, new SizeF(60, 20), "text");
+                box.Name = "f" + i;
+                box.Font = fonts[i];
+            }
+            // Each field's appearance is drawn in its font: the file and the embedded one as
+            // Unicode (Type0), the installed one as TrueType.
+            string[] expected = new string[] { "DejaVuSans Type0", "DejaVuSansMono TrueType", "DejaVuSerif Type0", "Helvetica Type1", "STSong-Light-UniGB-UCS2-H Type0" };
+            AcroFields fields = Save(doc).AcroFields;
+            for (int i = 0; i < fonts.Length; i++)
+            {
+                PdfDictionary widget = fields.GetFieldItem("f" + i).GetMerged(0);
+                PdfDictionary appearance = (PdfDictionary)PdfReader.GetPdfObject(widget.GetAsDict(PdfName.Ap).Get(PdfName.N));
+                PdfDictionary resources = appearance.GetAsDict(PdfName.Resources).GetAsDict(PdfName.Font);
+                PdfDictionary font = (PdfDictionary)PdfReader.GetPdfObject(resources.Get(resources.Keys.First()));
+                string name = font.GetAsName(PdfName.Basefont).ToString();
+                Assert.Equal(expected[i], name.Substring(name.IndexOf('+') + 1).TrimStart('/') + " " + font.GetAsName(PdfName.Subtype).ToString().TrimStart('/'));
+            }
             Assert.Throws<ArgumentNullException>(delegate { PDFLogicDocument.CreatePDFFont((string)null); });
         }
 

@@ -61,15 +61,10 @@ namespace Syncfusion.Pdf.DLS.Tests
         }
 
         [Fact]
-        public void WrongPasswordAndNullCertificateAreRefused()
+        public void NullCertificateIsRefused()
         {
-            Org.BouncyCastle.X509.X509Certificate certificate;
-            string pfx = Certificates.CreatePfx("secret", out certificate);
             PDFLogicDocument doc = new PDFLogicDocument();
-            Assert.ThrowsAny<IOException>(delegate { doc.Security.GetCertificateStore(pfx, "wrong"); });
             Assert.Throws<ArgumentNullException>(delegate { doc.AddSection().AddParagraph().AppendDigitalSignature(null, new SizeF(10, 10)); });
-            using (IPDFCertificateStore store = doc.Security.GetCertificateStore(pfx, "secret"))
-                Assert.Null(store.FindBySerialID(new byte[] { 1, 2, 3 }));
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Syncfusion.Pdf.DLS.Tests
             f.SetFont(new Font("DejaVu Sans", 11, FontStyle.Bold));
             ((IField)p.AppendText("#")).FieldType = DLSFieldType.PageNumber;
             IPDFParagraph q = section.AddParagraph();
-            q.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Center;
+            q.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Justify;
             q.AppendPicture(new Bitmap(6, 3));
             IPDFTable table = q.AppendTable();
             ((IPDFParagraph)table.AddRow().Cells[0].AddParagraph()).AppendText("cell");

@@ -224,8 +224,6 @@ namespace Syncfusion.DLS
         /// </summary>
         protected void ImportContent(IDocument document)
         {
-            if (document == null)
-                throw new ArgumentNullException("document");
             Document source = (Document)document;
             foreach (Style style in source.m_styles)
                 m_styles.Add(style.Clone(this));

@@ -97,8 +97,6 @@ namespace Syncfusion.DLS
         /// </summary>
         public void ImportContainer(FormatBase format)
         {
-            if (format == null)
-                throw new ArgumentNullException("format");
             foreach (DictionaryEntry entry in format.m_values)
                 m_values[entry.Key] = entry.Value;
         }
@@ -526,8 +524,6 @@ namespace Syncfusion.DLS
         public ParagraphStyle(IParagraphStyle style, IDocument doc)
             : this(doc)
         {
-            if (style == null)
-                throw new ArgumentNullException("style");
             Name = style.Name;
             m_chFormat.ImportContainer(style.CharacterFormat);
         }

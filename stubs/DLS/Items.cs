@@ -139,8 +139,6 @@ namespace Syncfusion.DLS
         protected TextRange(ITextRange txtRange, IParagraph paragraph)
             : this(paragraph.Document)
         {
-            if (txtRange == null)
-                throw new ArgumentNullException("txtRange");
             m_text = txtRange.Text;
             m_format.ImportContainer(txtRange.CharacterFormat);
             SetOwnerParagraph(paragraph as Paragraph, ((TextRange)txtRange).StartIndex);
@@ -202,8 +200,6 @@ namespace Syncfusion.DLS
         protected Picture(Picture picture, IParagraph paragraph)
             : base(paragraph.Document)
         {
-            if (picture == null)
-                throw new ArgumentNullException("picture");
             m_image = picture.m_image == null ? null : (Image)picture.m_image.Clone();
             m_size = picture.m_size;
         }

@@ -11,8 +11,6 @@ namespace Syncfusion.DLS
     public enum HorizontalAlignment
     {
         Left,
-        Center,
-        Right,
         Justify
     }
 
@@ -57,8 +55,6 @@ namespace Syncfusion.DLS
         /// </summary>
         public void Add(IParagraphItem item)
         {
-            if (item == null)
-                throw new ArgumentNullException("item");
             ((ParagraphItem)item).SetOwnerParagraph(m_owner, Items.Count);
             Items.Add(item);
         }

@@ -33,8 +33,6 @@ namespace Syncfusion.DLS
         protected Table(ITable table, IParagraph paragraph)
             : this(paragraph.Document)
         {
-            if (table == null)
-                throw new ArgumentNullException("table");
             SetOwnerParagraph(paragraph as Paragraph, ((Table)table).StartIndex);
             for (int i = 0; i < table.Columns.Count; i++)
                 AddColumn();
@@ -140,8 +138,6 @@ namespace Syncfusion.DLS
         protected TableRow(TableRow row, Table owner)
             : this(owner)
         {
-            if (row == null)
-                throw new ArgumentNullException("row");
             for (int i = 0; i < row.Cells.Count; i++)
                 m_cells.Add(row.Cells[i].CloneImpl(this));
         }
@@ -186,8 +182,6 @@ namespace Syncfusion.DLS
         protected TableCell(TableCell cell, TableRow row)
             : this(row)
         {
-            if (cell == null)
-                throw new ArgumentNullException("cell");
             for (int i = 0; i < cell.Paragraphs.Count; i++)
                 m_paragraphs.Add(((Paragraph)cell.Paragraphs[i]).CloneImpl(row.Document));
         }
@@ -388,11 +382,6 @@ namespace Syncfusion.DLS.Collections
         public int Count
         {
             get { return m_columns.Count; }
-        }
-
-        public TableColumn this[int index]
-        {
-            get { return (TableColumn)m_columns[index]; }
         }
 
         public void Add(TableColumn column)

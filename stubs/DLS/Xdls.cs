@@ -96,7 +96,6 @@ namespace Syncfusion.DLS.XML
         void WriteValue(string name, bool value);
         void WriteValue(string name, int value);
         void WriteValue(string name, float value);
-        void WriteValue(string name, double value);
         void WriteValue(string name, Enum value);
         void WriteValue(string name, Color value);
     }
@@ -108,7 +107,6 @@ namespace Syncfusion.DLS.XML
         bool ReadBoolean(string name);
         int ReadInt(string name);
         float ReadFloat(string name);
-        double ReadDouble(string name);
         Enum ReadEnum(string name, Type enumType);
         Color ReadColor(string name);
     }
@@ -203,11 +201,6 @@ namespace Syncfusion.DLS.XML
             get { return m_items; }
         }
 
-        internal IList InnerList
-        {
-            get { return m_items; }
-        }
-
         internal string ItemName
         {
             get { return m_itemName; }
@@ -232,8 +225,6 @@ namespace Syncfusion.DLS.XML
 
         public XDLSWriter(XmlWriter writer)
         {
-            if (writer == null)
-                throw new ArgumentNullException("writer");
             m_writer = writer;
         }
 
@@ -251,10 +242,10 @@ namespace Syncfusion.DLS.XML
             XDLSList list = value as XDLSList;
             if (list != null)
             {
-                for (int i = 0; i < list.InnerList.Count; i++)
+                for (int i = 0; i < list.Items.Count; i++)
                 {
-                    m_indexes[list.InnerList[i]] = i;
-                    WriteChildElement(list.ItemName, (XDLSSerializableBase)list.InnerList[i]);
+                    m_indexes[list.Items[i]] = i;
+                    WriteChildElement(list.ItemName, (XDLSSerializableBase)list.Items[i]);
                 }
                 return;
             }
@@ -316,11 +307,6 @@ namespace Syncfusion.DLS.XML
             m_writer.WriteAttributeString(name, XmlConvert.ToString(value));
         }
 
-        public void WriteValue(string name, double value)
-        {
-            m_writer.WriteAttributeString(name, XmlConvert.ToString(value));
-        }
-
         public void WriteValue(string name, Enum value)
         {
             m_writer.WriteAttributeString(name, value.ToString());
@@ -341,8 +327,6 @@ namespace Syncfusion.DLS.XML
 
         public XDLSReader(XmlReader reader)
         {
-            if (reader == null)
-                throw new ArgumentNullException("reader");
             m_reader = reader;
         }
 
@@ -388,7 +372,7 @@ namespace Syncfusion.DLS.XML
                 if (list != null)
                 {
                     object item = list.CreateItem(this);
-                    list.InnerList.Add(item);
+                    list.Items.Add(item);
                     ReadChildElement((XDLSSerializableBase)item);
                     continue;
                 }
@@ -450,11 +434,6 @@ namespace Syncfusion.DLS.XML
         public float ReadFloat(string name)
         {
             return XmlConvert.ToSingle(m_reader.GetAttribute(name));
-        }
-
-        public double ReadDouble(string name)
-        {
-            return XmlConvert.ToDouble(m_reader.GetAttribute(name));
         }
 
         public Enum ReadEnum(string name, Type enumType)

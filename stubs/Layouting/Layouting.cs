@@ -203,10 +203,6 @@ namespace Syncfusion.Layouting
 
         public void Layout(IDocument document, CustomGraphics graphics)
         {
-            if (document == null)
-                throw new ArgumentNullException("document");
-            if (graphics == null)
-                throw new ArgumentNullException("graphics");
             m_graphics = graphics;
             for (int s = 0; s < document.Sections.Count; s++)
             {
@@ -383,20 +379,15 @@ namespace Syncfusion.Layouting
             }
             if (m_y + height > m_client.Bottom && m_y > m_client.Top)
                 NewPage(m_page.Setup);
-            float shift = 0;
             if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Justify && !last)
                 Justify(right - left - width);
-            else if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Center)
-                shift = (right - left - width) / 2;
-            else if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Right)
-                shift = right - left - width;
             foreach (LayoutedWidget lw in m_line)
             {
                 RectangleF b = lw.Bounds;
                 // Items stand on the line's bottom, a bottom margin raising one; an item of no size
                 // (a bookmark) marks the line's top.
                 float top = b.Height == 0 ? m_y : m_y + height - b.Height;
-                lw.Bounds = new RectangleF(b.X + shift, top, b.Width, b.Height);
+                lw.Bounds = new RectangleF(b.X, top, b.Width, b.Height);
                 m_page.Widgets.Add(lw);
             }
             m_y += height;

@@ -33,8 +33,6 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void AddTo(IPDFPage page)
         {
-            if (page == null)
-                throw new ArgumentNullException("page");
             page.Graphics.Add(delegate(PDFWriteContext c)
             {
                 c.Writer.AddAnnotation(Write(c));

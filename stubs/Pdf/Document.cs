@@ -109,8 +109,6 @@ namespace Syncfusion.Pdf
 
         public void CopyTo(ViewerPreferences target)
         {
-            if (target == null)
-                throw new ArgumentNullException("target");
             target.CenterWindow = CenterWindow;
             target.ColorSpace = ColorSpace;
             target.DisplayDocTitle = DisplayDocTitle;
@@ -354,10 +352,6 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void CreateTextLink(IPDFPage page, IPDFDestination destination, RectangleF bounds)
         {
-            if (page == null)
-                throw new ArgumentNullException("page");
-            if (destination == null)
-                throw new ArgumentNullException("destination");
             page.Graphics.Add(delegate(PDFWriteContext c)
             {
                 PDFPage target = (PDFPage)destination.Page;
@@ -389,15 +383,11 @@ namespace Syncfusion.Pdf
 
         public void Save(string fileName)
         {
-            if (fileName == null)
-                throw new ArgumentNullException("fileName");
             File.WriteAllBytes(fileName, GetBytes());
         }
 
         public void Save(Stream stream)
         {
-            if (stream == null)
-                throw new ArgumentNullException("stream");
             byte[] data = GetBytes();
             stream.Write(data, 0, data.Length);
         }
@@ -407,8 +397,6 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void Save(string fileName, HttpResponse response, HttpReadType type)
         {
-            if (response == null)
-                throw new ArgumentNullException("response");
             byte[] data = GetBytes();
             response.ClearContent();
             response.ContentType = "application/pdf";

@@ -131,8 +131,6 @@ namespace Syncfusion.Pdf
 
         public PDFTrueTypeFont(System.Drawing.Font font, bool embedded)
         {
-            if (font == null)
-                throw new ArgumentNullException("font");
             m_family = font.FontFamily.Name;
             m_bold = font.Bold;
             m_italic = font.Italic;
@@ -144,8 +142,6 @@ namespace Syncfusion.Pdf
 
         public PDFTrueTypeFont(string fileName)
         {
-            if (fileName == null)
-                throw new ArgumentNullException("fileName");
             m_fileName = fileName;
             m_embedded = true;
             m_family = BaseFont.FamilyFontName[0][3];
@@ -186,9 +182,10 @@ namespace Syncfusion.Pdf
                 return BaseFont.CreateFont(m_fileName, encoding, m_embedded);
             lock (typeof(PDFTrueTypeFont))
             {
+                // iText's own RegisterDirectories does not look into sub-folders, where the
+                // system keeps its fonts, so each folder is registered.
                 if (!s_registered)
                 {
-                    iTextSharp.text.FontFactory.RegisterDirectories();
                     foreach (string dir in new string[] { "/usr/share/fonts", "/usr/local/share/fonts" })
                     {
                         if (!System.IO.Directory.Exists(dir))
@@ -245,8 +242,6 @@ namespace Syncfusion.Pdf
 
         public PDFFontWrapper(PDFFont font)
         {
-            if (font == null)
-                throw new ArgumentNullException("font");
             m_font = font;
         }
 
@@ -380,8 +375,6 @@ namespace Syncfusion.Pdf
 
         public IPDFFont Add(IPDFFont font)
         {
-            if (font == null)
-                throw new ArgumentNullException("font");
             PDFFontWrapper wrapper = font as PDFFontWrapper;
             if (wrapper == null)
                 wrapper = new PDFFontWrapper((PDFFont)font);

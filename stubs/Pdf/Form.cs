@@ -92,7 +92,7 @@ namespace Syncfusion.Pdf
         /// <summary>
         /// Adds the field to the form, or draws its appearance on the page when flattened.
         /// </summary>
-        internal void Write(PDFWriteContext c, RectangleF bounds, bool flatten)
+        internal void Write(PDFWriteContext c, RectangleF bounds)
         {
             iTextSharp.text.Rectangle rect = c.ToPdfRectangle(bounds);
             PdfFormField field;
@@ -102,8 +102,8 @@ namespace Syncfusion.Pdf
                 RadioCheckField check = new RadioCheckField(c.Writer, rect, Name, "Yes");
                 Apply(check, c);
                 check.Checked = Checked;
-                field = flatten ? null : check.CheckField;
-                appearance = flatten ? check.GetAppearance(false, Checked) : null;
+                field = Flatten ? null : check.CheckField;
+                appearance = Flatten ? check.GetAppearance(false, Checked) : null;
             }
             else if (Type == PDFFormFieldType.Button)
             {
@@ -111,8 +111,8 @@ namespace Syncfusion.Pdf
                 Apply(button, c);
                 button.Text = Text;
                 SetFont(button);
-                field = flatten ? null : button.Field;
-                appearance = flatten ? button.GetAppearance() : null;
+                field = Flatten ? null : button.Field;
+                appearance = Flatten ? button.GetAppearance() : null;
                 if (field != null && Action != null)
                     field.Action = ((PDFGeneralAction)Action).ToPdfAction(c.Writer);
             }
@@ -136,7 +136,7 @@ namespace Syncfusion.Pdf
                     if (Editable) text.Options |= BaseField.EDIT;
                     if (!SpellCheck) text.Options |= BaseField.DO_NOT_SPELL_CHECK;
                 }
-                if (flatten)
+                if (Flatten)
                 {
                     field = null;
                     appearance = text.GetAppearance();
@@ -175,7 +175,6 @@ namespace Syncfusion.Pdf
     public interface IPDFRadioGroup
     {
         PDFAcroForm Form { get; }
-        IPDFPage Page { get; }
         PDFFieldBase Field { get; }
         void AddButton(IPDFPage page, RectangleF bounds, string value, bool isChecked);
     }
@@ -186,23 +185,16 @@ namespace Syncfusion.Pdf
     public class PDFRadioField : PDFFieldBase, IPDFRadioGroup
     {
         private PDFAcroForm m_form;
-        private IPDFPage m_page;
         private ArrayList m_buttons = new ArrayList();
 
-        public PDFRadioField(PDFAcroForm form, IPDFPage page)
+        public PDFRadioField(PDFAcroForm form)
         {
             m_form = form;
-            m_page = page;
         }
 
         public PDFAcroForm Form
         {
             get { return m_form; }
-        }
-
-        public IPDFPage Page
-        {
-            get { return m_page; }
         }
 
         public PDFFieldBase Field
@@ -218,7 +210,7 @@ namespace Syncfusion.Pdf
         {
             object[] button = new object[] { page, bounds, value, isChecked };
             m_buttons.Add(button);
-            if (Flatten || m_form.IsFlatten)
+            if (Flatten)
             {
                 page.Graphics.Add(delegate(PDFWriteContext c)
                 {
@@ -272,7 +264,6 @@ namespace Syncfusion.Pdf
     /// </summary>
     public class PDFAcroForm
     {
-        private bool m_flatten;
         private PDFSignatureField m_signature;
 
         /// <summary>
@@ -288,10 +279,6 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void AddSignature(IPDFPage page, RectangleF bounds, PDFSignatureField signature)
         {
-            if (page == null)
-                throw new ArgumentNullException("page");
-            if (signature == null)
-                throw new ArgumentNullException("signature");
             m_signature = signature;
             page.Graphics.Add(delegate(PDFWriteContext c)
             {
@@ -299,22 +286,9 @@ namespace Syncfusion.Pdf
             });
         }
 
-        /// <summary>
-        /// Gets whether every field is drawn on its page with no field left.
-        /// </summary>
-        public bool IsFlatten
-        {
-            get { return m_flatten; }
-        }
-
-        public void Flatten()
-        {
-            m_flatten = true;
-        }
-
         public IPDFRadioGroup CreateRadioGroup(IPDFPage page)
         {
-            return new PDFRadioField(this, page);
+            return new PDFRadioField(this);
         }
 
         /// <summary>
@@ -322,11 +296,9 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void AddField(IPDFPage page, RectangleF bounds, PDFFormField field)
         {
-            if (page == null)
-                throw new ArgumentNullException("page");
             page.Graphics.Add(delegate(PDFWriteContext c)
             {
-                field.Write(c, bounds, field.Flatten || m_flatten);
+                field.Write(c, bounds);
             });
         }
     }

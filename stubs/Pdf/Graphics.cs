@@ -107,16 +107,6 @@ namespace Syncfusion.Pdf
             m_mode = mode;
         }
 
-        public int Opacity
-        {
-            get { return m_opacity; }
-        }
-
-        public BlendMode BlendMode
-        {
-            get { return m_mode; }
-        }
-
         internal void Apply(PdfContentByte cb)
         {
             PdfGState gs = new PdfGState();

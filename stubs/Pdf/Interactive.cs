@@ -167,16 +167,6 @@ namespace Syncfusion.Pdf
             m_items.Add(outline);
             return outline;
         }
-
-        public int Count
-        {
-            get { return m_items.Count; }
-        }
-
-        public PDFOutline this[int index]
-        {
-            get { return (PDFOutline)m_items[index]; }
-        }
     }
 
     /// <summary>
@@ -199,11 +189,6 @@ namespace Syncfusion.Pdf
         {
             m_bounds = bounds;
             m_template = new PDFTemplate(PointF.Empty, bounds.Size);
-        }
-
-        public RectangleF Bounds
-        {
-            get { return m_bounds; }
         }
 
         public IPDFTemplate Template

@@ -21,7 +21,6 @@ namespace Syncfusion.Pdf
 
     public interface IPDFCertificateStore : IDisposable
     {
-        int Count { get; }
         IPDFCertificate this[int index] { get; }
         IPDFCertificate FindBySerialID(byte[] serial);
     }
@@ -36,8 +35,6 @@ namespace Syncfusion.Pdf
 
         public PDFCertificate(Org.BouncyCastle.X509.X509Certificate[] chain, AsymmetricKeyParameter key)
         {
-            if (chain == null || chain.Length == 0)
-                throw new ArgumentNullException("chain");
             m_chain = chain;
             m_key = key;
         }
@@ -95,8 +92,6 @@ namespace Syncfusion.Pdf
 
         public PDFCertificateStore(string pfxFileName, string password)
         {
-            if (pfxFileName == null)
-                throw new ArgumentNullException("pfxFileName");
             Pkcs12Store store = new Pkcs12StoreBuilder().Build();
             using (FileStream stream = File.OpenRead(pfxFileName))
                 store.Load(stream, (password ?? string.Empty).ToCharArray());
@@ -112,11 +107,6 @@ namespace Syncfusion.Pdf
             }
         }
 
-        public int Count
-        {
-            get { return m_certificates.Count; }
-        }
-
         public IPDFCertificate this[int index]
         {
             get { return (IPDFCertificate)m_certificates[index]; }
@@ -124,8 +114,6 @@ namespace Syncfusion.Pdf
 
         public IPDFCertificate FindBySerialID(byte[] serial)
         {
-            if (serial == null)
-                throw new ArgumentNullException("serial");
             foreach (PDFCertificate certificate in m_certificates)
             {
                 byte[] own = certificate.SerialNumber;

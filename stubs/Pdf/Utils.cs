@@ -14,8 +14,6 @@ namespace Syncfusion.Pdf.Implementation.Utilities
         /// </summary>
         public static byte[] StringToByte(string data)
         {
-            if (data == null)
-                throw new ArgumentNullException("data");
             byte[] result = new byte[data.Length];
             for (int i = 0; i < data.Length; i++)
                 result[i] = (byte)data[i];
@@ -57,20 +55,10 @@ namespace Syncfusion.Pdf.Implementation.Utilities
 
 namespace Syncfusion.Pdf
 {
-    using System.IO;
-
     /// <summary>
-    /// Compresses and decompresses stream data.
+    /// Compresses and decompresses stream data; no caller asks a compressor for anything.
     /// </summary>
     public interface IPDFCompressor
     {
-        string Name { get; }
-        CompressionType Type { get; }
-        byte[] Compress(byte[] data);
-        Stream Compress(Stream inputStream);
-        byte[] Compress(string data);
-        byte[] Decompress(string value);
-        byte[] Decompress(byte[] value);
-        Stream Decompress(Stream inputStream);
     }
 }
