@@ -62,6 +62,17 @@ namespace Syncfusion.Pdf.DLS
         }
         #endregion
 
+        #region Methods
+        /// <summary>
+        /// Creates a copy of the action.
+        /// </summary>
+        /// <returns>The copy.</returns>
+        internal PDFAction Clone()
+        {
+            return new PDFAction(m_type, m_value);
+        }
+        #endregion
+
         #region XDLS
         protected override void WriteXmlAttributes(IXDLSAttributeWriter writer)
         {

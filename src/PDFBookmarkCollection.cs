@@ -69,6 +69,16 @@ namespace Syncfusion.Pdf.DLS
             return item;
         }
 
+        /// <summary>
+        /// Adds copies of the entries, and of those beneath them, to the target.
+        /// </summary>
+        /// <param name="target">The entries to add to.</param>
+        internal void CopyTo(PDFBookmarkCollection target)
+        {
+            for (int i = 0, count = Items.Count; i < count; i++)
+                this[i].Children.CopyTo(target.Add(this[i].Title, this[i].BookmarkName).Children);
+        }
+
         protected override object CreateItem(IXDLSContentReader reader)
         {
             return new PDFBookmarkItem(m_doc);

@@ -133,8 +133,8 @@ namespace Syncfusion.Pdf.DLS
         {
             base.CloneProperties(field);
             PDFChoiceBox list = field as PDFChoiceBox;
-            // The items array is shared by reference with the clone, not copied.
-            list.Items = Items;
+            // The clone gets an items array of its own.
+            list.Items = Items == null ? null : (string[])Items.Clone();
             list.MultiSelect = MultiSelect;
             list.Sorted = Sorted;
             list.CommitOnSelChange = CommitOnSelChange;

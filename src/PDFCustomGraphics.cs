@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 
 using Syncfusion.DLS;
 using Syncfusion.Layouting;
@@ -259,21 +258,7 @@ namespace Syncfusion.Pdf.DLS
 
         internal void DrawAttachment(PDFFileAttachment attachment, LayoutedWidget ltWidget)
         {
-            // The bytes come from the file, or from the stream of an attachment read from XML.
-            byte[] data;
-            if (attachment.FilePath != null)
-            {
-                data = File.ReadAllBytes(attachment.FilePath);
-            }
-            else
-            {
-                MemoryStream stream = new MemoryStream();
-                attachment.Stream.Position = 0;
-                byte[] buffer = new byte[4096];
-                for (int read = attachment.Stream.Read(buffer, 0, buffer.Length); read > 0; read = attachment.Stream.Read(buffer, 0, buffer.Length))
-                    stream.Write(buffer, 0, read);
-                data = stream.ToArray();
-            }
+            byte[] data = attachment.GetAttachmentData();
             PDFAnnotation annotation;
             if (attachment.AttachmentType == AttachmentType.SoundFile)
             {

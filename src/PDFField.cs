@@ -279,6 +279,7 @@ namespace Syncfusion.Pdf.DLS
             // share that generated name.
             field.Name = Name;
             field.ReadOnly = ReadOnly;
+            field.Actions.Activate = Actions.Activate == null ? null : Actions.Activate.Clone();
         }
 
         protected override void InitXDLSHolder()
@@ -310,6 +311,7 @@ namespace Syncfusion.Pdf.DLS
         {
             base.WriteXmlAttributes(writer);
 
+            writer.WriteValue("Name", m_name);
             writer.WriteValue("width", Size.Width);
             writer.WriteValue("height", Size.Height);
             writer.WriteValue("ReadOnly", ReadOnly);
@@ -334,6 +336,8 @@ namespace Syncfusion.Pdf.DLS
                 m_size.Width = reader.ReadFloat("width");
             if (reader.HasAttribute("height"))
                 m_size.Height = reader.ReadFloat("height");
+            if (reader.HasAttribute("Name"))
+                m_name = reader.ReadString("Name");
             if (reader.HasAttribute("ToolTip"))
                 ToolTip = reader.ReadString("ToolTip");
             if (reader.HasAttribute("Flatten"))

@@ -239,10 +239,17 @@ namespace Syncfusion.Pdf.DLS
         }
 
 
-        protected byte[] GetAttachmentData()
+        protected internal byte[] GetAttachmentData()
         {
             // Reads the whole file from m_filePath at save time; an attachment loaded from XML has
-            // no path, and this then throws.
+            // no path and holds its data in m_stream.
+            if (m_filePath == null)
+            {
+                byte[] data = new byte[m_stream.Length];
+                m_stream.Position = 0;
+                m_stream.Read(data, 0, data.Length);
+                return data;
+            }
             FileStream fileStream = new FileStream(this.m_filePath, FileMode.Open, FileAccess.Read);
             byte[] result = new byte[fileStream.Length];
 

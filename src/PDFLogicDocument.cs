@@ -488,6 +488,12 @@ namespace Syncfusion.Pdf.DLS
             WriteViewerPreferences(writer);
 
             writer.WriteValue("CompressionLevel", this.Compression);
+            writer.WriteValue("Title", m_properties.Title);
+            writer.WriteValue("Author", m_properties.Author);
+            writer.WriteValue("Subject", m_properties.Subject);
+            writer.WriteValue("Keywords", m_properties.Keywords);
+            writer.WriteValue("Producer", m_properties.Producer);
+            writer.WriteValue("CreationDate", System.Xml.XmlConvert.ToString(m_properties.CreationDate, System.Xml.XmlDateTimeSerializationMode.RoundtripKind));
         }
 
         /// <summary>
@@ -507,6 +513,18 @@ namespace Syncfusion.Pdf.DLS
 
             if (reader.HasAttribute("CompressionLevel"))
                 this.Compression = (CompressionLevel)reader.ReadEnum("CompressionLevel", typeof(CompressionLevel));
+            if (reader.HasAttribute("Title"))
+                m_properties.Title = reader.ReadString("Title");
+            if (reader.HasAttribute("Author"))
+                m_properties.Author = reader.ReadString("Author");
+            if (reader.HasAttribute("Subject"))
+                m_properties.Subject = reader.ReadString("Subject");
+            if (reader.HasAttribute("Keywords"))
+                m_properties.Keywords = reader.ReadString("Keywords");
+            if (reader.HasAttribute("Producer"))
+                m_properties.Producer = reader.ReadString("Producer");
+            if (reader.HasAttribute("CreationDate"))
+                m_properties.CreationDate = System.Xml.XmlConvert.ToDateTime(reader.ReadString("CreationDate"), System.Xml.XmlDateTimeSerializationMode.RoundtripKind);
             // Viewer preferences are read unconditionally, and each one is applied only if its own
             // attribute exists.
             ReadViewerPreferences(reader);
@@ -946,6 +964,9 @@ namespace Syncfusion.Pdf.DLS
             {
                 this.m_stamps = document.Areas.Clone(this);
             }
+            document.BookmarkTree.CopyTo(this.BookmarkTree);
+            if (document.Actions.Open != null)
+                this.Actions.Open = document.Actions.Open.Clone();
         }
 
         /// <summary>
@@ -955,8 +976,7 @@ namespace Syncfusion.Pdf.DLS
         {
             if (writer == null)
                 throw new ArgumentNullException("writer");
-            // Passwords and permissions are written only when encryption is on. Assemble and
-            // form-fill permissions are not part of the written attributes.
+            // Passwords and permissions are written only when encryption is on.
             if (m_security.Encrypt)
             {
                 writer.WriteValue("Encrypt", true);
@@ -967,6 +987,8 @@ namespace Syncfusion.Pdf.DLS
                 writer.WriteValue("AllowEditContent", m_security.AllowEditContent);
                 writer.WriteValue("AllowPrint", m_security.AllowPrint);
                 writer.WriteValue("AllowCopyContent", m_security.AllowCopyContent);
+                writer.WriteValue("AllowFillFormFields", m_security.AllowFillFormFields);
+                writer.WriteValue("AllowAssembleDocument", m_security.AllowAssembleDocument);
             }
             else
                 writer.WriteValue("Encrypt", false);
@@ -993,6 +1015,7 @@ namespace Syncfusion.Pdf.DLS
             writer.WriteValue("TextDirection", this.ViewerPreferences.TextDirection);
             writer.WriteValue("PageMode", this.ViewerPreferences.PageMode);
             writer.WriteValue("PageLayout", this.ViewerPreferences.PageLayout);
+            writer.WriteValue("ColorSpace", this.ViewerPreferences.ColorSpace);
         }
 
         /// <summary>
@@ -1025,6 +1048,12 @@ namespace Syncfusion.Pdf.DLS
 
             if (reader.HasAttribute("AllowCopyContent"))
                 this.Security.AllowCopyContent = reader.ReadBoolean("AllowCopyContent");
+
+            if (reader.HasAttribute("AllowFillFormFields"))
+                this.Security.AllowFillFormFields = reader.ReadBoolean("AllowFillFormFields");
+
+            if (reader.HasAttribute("AllowAssembleDocument"))
+                this.Security.AllowAssembleDocument = reader.ReadBoolean("AllowAssembleDocument");
         }
 
         /// <summary>
@@ -1060,6 +1089,8 @@ namespace Syncfusion.Pdf.DLS
                 m_viewerPreferences.PageScaling = (PageScalingMode)reader.ReadEnum("PrintScaling", typeof(PageScalingMode));
             if (reader.HasAttribute("PageLayout"))
                 m_viewerPreferences.PageLayout = (PageLayout)reader.ReadEnum("PageLayout", typeof(PageLayout));
+            if (reader.HasAttribute("ColorSpace"))
+                m_viewerPreferences.ColorSpace = (ColorSpace)reader.ReadEnum("ColorSpace", typeof(ColorSpace));
         }
 
         /// <summary>

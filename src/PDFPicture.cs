@@ -126,5 +126,42 @@ namespace Syncfusion.Pdf.DLS
 
 
         #endregion
+
+        #region XDLS
+        protected override void WriteXmlAttributes(IXDLSAttributeWriter writer)
+        {
+            base.WriteXmlAttributes(writer);
+            writer.WriteValue("Opacity", m_opacity);
+            writer.WriteValue("TransparencyMode", m_transparencyMode);
+        }
+
+        protected override void ReadXmlAttributes(IXDLSAttributeReader reader)
+        {
+            base.ReadXmlAttributes(reader);
+            if (reader.HasAttribute("Opacity"))
+                m_opacity = reader.ReadInt("Opacity");
+            if (reader.HasAttribute("TransparencyMode"))
+                m_transparencyMode = (Syncfusion.Pdf.Shared.BlendMode)reader.ReadEnum("TransparencyMode", typeof(Syncfusion.Pdf.Shared.BlendMode));
+        }
+
+        protected override void WriteXmlContent(IXDLSContentWriter writer)
+        {
+            base.WriteXmlContent(writer);
+            if (m_maskImage != null)
+            {
+                System.IO.MemoryStream stream = new System.IO.MemoryStream();
+                m_maskImage.Save(stream, ImageFormat.Png);
+                writer.WriteChildBinaryElement("mask", stream.ToArray());
+            }
+        }
+
+        protected override bool ReadXmlContent(IXDLSContentReader reader)
+        {
+            if (reader.TagName != "mask")
+                return base.ReadXmlContent(reader);
+            m_maskImage = System.Drawing.Image.FromStream(new System.IO.MemoryStream(reader.ReadChildBinaryElement()));
+            return true;
+        }
+        #endregion
     }
 }

@@ -132,6 +132,7 @@ namespace Syncfusion.Pdf.DLS
         {
             base.WriteXmlAttributes(writer);
             writer.WriteValue("type", "RadioButton");
+            writer.WriteValue("Name", m_name);
             writer.WriteValue("Checked", Checked);
             writer.WriteValue("width", Size.Width);
             writer.WriteValue("height", Size.Height);
@@ -148,6 +149,8 @@ namespace Syncfusion.Pdf.DLS
                 m_size.Height = reader.ReadFloat("height");
             if (reader.HasAttribute("Checked"))
                 m_checked = reader.ReadBoolean("Checked");
+            if (reader.HasAttribute("Name"))
+                m_name = reader.ReadString("Name");
         }
 
         protected override void InitXDLSHolder()

@@ -269,11 +269,12 @@ namespace Syncfusion.Pdf.DLS
         public PDFRadioGroup Clone(PDFLogicDocument doc)
         {
             // A shallow copy shares every reference field with the original, including the page
-            // and the PDF radio group. Only the document and the item list are replaced on the
-            // copy.
+            // and the PDF radio group. The document and the item list are replaced on the copy,
+            // which joins the target's fields as a new group does.
             PDFRadioGroup group = (PDFRadioGroup)this.MemberwiseClone();
             group.SetDocument = doc;
             group.Items = null;
+            doc.Form.Fields.Add(group);
 
             return group;
         }
@@ -286,6 +287,7 @@ namespace Syncfusion.Pdf.DLS
         protected override void WriteXmlAttributes(Syncfusion.DLS.XML.IXDLSAttributeWriter writer)
         {
             base.WriteXmlAttributes(writer);
+            writer.WriteValue("Name", m_name);
             writer.WriteValue("ReadOnly", this.ReadOnly);
             writer.WriteValue("ToolTip", this.ToolTip);
             writer.WriteValue("Flatten", this.Flatten);
@@ -306,6 +308,10 @@ namespace Syncfusion.Pdf.DLS
         protected override void ReadXmlAttributes(Syncfusion.DLS.XML.IXDLSAttributeReader reader)
         {
             base.ReadXmlAttributes(reader);
+            if (reader.HasAttribute("Name"))
+            {
+                m_name = reader.ReadString("Name");
+            }
             if (reader.HasAttribute("ReadOnly"))
             {
                 this.ReadOnly = reader.ReadBoolean("ReadOnly");

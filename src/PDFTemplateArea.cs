@@ -321,9 +321,12 @@ namespace Syncfusion.Pdf.DLS
                 throw new ArgumentNullException("doc");
             }
 
-            // Bounds and the flag values are copied, but Background, the canvas contents and Box
-            // are not; the clone gets a fresh, empty canvas.
+            // Bounds, the flag values and the canvas's shapes are copied; Box is not, it is made
+            // when the clone is drawn.
             PDFTemplateArea area = new PDFTemplateArea(doc, this.Bounds);
+            for (int i = 0; i < m_canvas.Shapes.Count; i++)
+                area.Canvas.Shapes.Add(m_canvas.Shapes[i].Clone(doc));
+            area.Background = this.Background;
             area.Dock = this.Dock;
             area.Foreground = this.Foreground;
             area.Odd = this.Odd;
@@ -359,6 +362,7 @@ namespace Syncfusion.Pdf.DLS
             writer.WriteValue("width", this.Bounds.Width);
             writer.WriteValue("height", this.Bounds.Height);
             writer.WriteValue("Foreground", this.Foreground);
+            writer.WriteValue("Background", this.Background);
             writer.WriteValue("Odd", this.Odd);
             writer.WriteValue("Even", this.Even);
             writer.WriteValue("Alignment", this.Alignment);
@@ -404,6 +408,11 @@ namespace Syncfusion.Pdf.DLS
             if (reader.HasAttribute("Foreground"))
             {
                 this.Foreground = reader.ReadBoolean("Foreground");
+            }
+
+            if (reader.HasAttribute("Background"))
+            {
+                this.Background = reader.ReadBoolean("Background");
             }
 
             if (reader.HasAttribute("Odd"))

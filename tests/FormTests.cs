@@ -150,5 +150,22 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.True(group["small"].Checked);
             Assert.False(group["large"].Checked);
         }
+
+        [Fact]
+        public void NewGroupTakesDefaultZeroAndClonedButtonsJoinTheirGroup()
+        {
+            PDFLogicDocument doc = new PDFLogicDocument();
+            IPDFParagraph p = doc.AddSection().AddParagraph();
+            PDFRadioGroup group = doc.Form.CreateRadioGroup();
+            group.Name = "choice";
+            group.CreateRadioButton(p, new SizeF(10, 10)).Name = "a";
+            group.CreateRadioButton(p, new SizeF(10, 10)).Name = "b";
+            group.SetDefaultRadioButton(0);
+            Assert.Equal("a", FormatTests.Save(doc).AcroFields.GetField("choice"));
+            // The clone's first button brings the group in, and the second joins it.
+            PDFLogicDocument clone = doc.Clone();
+            ((PDFRadioGroup)clone.Form.Fields[0]).SetDefaultRadioButton("b");
+            Assert.Equal("b", FormatTests.Save(clone).AcroFields.GetField("choice"));
+        }
     }
 }

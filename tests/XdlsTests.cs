@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using iTextSharp.text.pdf;
 using Syncfusion.DLS;
@@ -32,7 +36,10 @@ namespace Syncfusion.Pdf.DLS.Tests
             ((IField)p.AppendText("#")).FieldType = DLSFieldType.PageNumber;
             IPDFParagraph q = section.AddParagraph();
             q.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Justify;
-            q.AppendPicture(new Bitmap(6, 3));
+            IPDFPicture picture = q.AppendPicture(new Bitmap(6, 3, PixelFormat.Format24bppRgb));
+            picture.Opacity = 60;
+            picture.TransparencyMode = Syncfusion.Pdf.Shared.BlendMode.Multiply;
+            picture.MaskImage = new Bitmap(6, 3, PixelFormat.Format24bppRgb);
             IPDFTable table = q.AppendTable();
             ((IPDFParagraph)table.AddRow().Cells[0].AddParagraph()).AppendText("cell");
             PDFCanvas canvas = (PDFCanvas)q.AppendParagraphItem(ParagraphItemType.Shape);
@@ -40,14 +47,18 @@ namespace Syncfusion.Pdf.DLS.Tests
             PDFShapeFormat shape = (PDFShapeFormat)canvas.AddShape(ShapeType.Ellipse, new RectangleF(5, 5, 30, 20)).ShapeFormat;
             shape.Fill.Color = Color.Green;
             shape.Opacity = 50;
-            canvas.AddTextShape("in shape", new RectangleF(0, 30, 50, 20));
+            canvas.AddTextShape("in shape", new RectangleF(0, 30, 50, 20)).StyleName = "Lined";
+            doc.AddShapeStyle("Lined").ShapeFormat.Line.LineColor = Color.Blue;
             IPDFParagraph r = section.AddParagraph();
             PDFTextBox box = doc.Form.CreateTextBox(r, new SizeF(80, 20), "typed");
             box.ReadOnly = true;
+            box.Name = "box";
+            doc.Form.CreateCheckBox(r, new SizeF(10, 10)).Checked = true;
             doc.Form.CreateComboBox(r, new SizeF(80, 20), new string[] { "x", "y" }).Font = PDFLogicDocument.CreatePDFFont(FontBaseFamily.Helvetica);
             PDFButton button = doc.Form.CreateButton(r, new SizeF(40, 20), "Go");
             button.Actions.Activate = new PDFAction(PDFActionType.Uri, "http://localhost/");
             PDFRadioGroup group = doc.Form.CreateRadioGroup();
+            group.Name = "group";
             group.CreateRadioButton(r, new SizeF(10, 10));
             group.CreateRadioButton(r, new SizeF(10, 10));
             group.SetDefaultRadioButton(1);
@@ -56,11 +67,20 @@ namespace Syncfusion.Pdf.DLS.Tests
             File.WriteAllText(attached, "data");
             r.AppendFileAttachment(attached).IconColor = Color.Blue;
             doc.Areas.Add(new SizeF(100, 20)).Canvas.AddTextShape("stamp", new RectangleF(0, 0, 100, 20));
+            PDFTemplateArea under = doc.Areas.Add(new RectangleF(0, 40, 100, 20));
+            under.Background = true;
+            under.Canvas.AddShape(ShapeType.Rectangle, new RectangleF(0, 0, 100, 20));
             doc.BookmarkTree.Add("Top", "top").Children.Add("Again", "top");
             doc.Actions.Open = new PDFAction(PDFActionType.JavaScript, "open();");
+            doc.Properties.Title = "Full";
+            doc.Properties.Author = "Author";
             doc.Security.OwnerPassword = "owner";
+            doc.Security.KeyLength = EncryptionKeyLength.Key128Bit;
             doc.Security.AllowPrint = false;
+            doc.Security.AllowFillFormFields = false;
+            doc.Security.AllowAssembleDocument = false;
             doc.ViewerPreferences.HideToolbar = true;
+            doc.ViewerPreferences.ColorSpace = ColorSpace.CMYK;
             doc.Compression = CompressionLevel.Best;
             return doc;
         }
@@ -73,29 +93,58 @@ namespace Syncfusion.Pdf.DLS.Tests
         }
 
         /// <summary>
-        /// What a saved document shows, as text to compare.
+        /// What a saved document shows, as text to compare: the catalog with all it holds, the
+        /// information dictionary, the permissions and the key length.
         /// </summary>
-        private static string Shows(PdfReader reader, bool navigation)
+        private static string Shows(PdfReader reader)
         {
-            System.Text.StringBuilder shows = new System.Text.StringBuilder();
-            for (int page = 1; page <= reader.NumberOfPages; page++)
-                shows.Append(reader.GetPageSize(page)).Append(PdfText.Content(reader, page));
-            AcroFields fields = reader.AcroFields;
-            // Names are made anew for a document read back, and a radio field's value is the name of
-            // the button that is on.
-            foreach (string name in fields.Fields.Keys.OrderBy(k => fields.GetFieldType(k)))
+            StringBuilder shows = new StringBuilder();
+            Dictionary<int, int> seen = new Dictionary<int, int>();
+            Dump(reader.Catalog, shows, seen);
+            Dump(reader.Trailer.Get(PdfName.Info), shows, seen);
+            return shows.Append(reader.Permissions).Append(reader.GetCryptoMode()).ToString();
+        }
+
+        /// <summary>
+        /// Writes the object and what it holds; an object met before is written by the order it was
+        /// first met in. Modification dates and font subset prefixes, which differ from save to
+        /// save, are left out.
+        /// </summary>
+        private static void Dump(PdfObject obj, StringBuilder shows, Dictionary<int, int> seen)
+        {
+            PrIndirectReference reference = obj as PrIndirectReference;
+            if (reference != null)
             {
-                int type = fields.GetFieldType(name);
-                shows.Append(type).Append(type == AcroFields.FIELD_TYPE_RADIOBUTTON ? fields.GetFieldItem(name).Size.ToString() : fields.GetField(name));
+                int first;
+                if (seen.TryGetValue(reference.Number, out first))
+                {
+                    shows.Append('@').Append(first);
+                    return;
+                }
+                seen[reference.Number] = seen.Count;
+                obj = PdfReader.GetPdfObject(obj);
             }
-            shows.Append(reader.Permissions);
-            if (navigation)
+            PdfDictionary dictionary = obj as PdfDictionary;
+            PdfArray array = obj as PdfArray;
+            if (dictionary != null)
             {
-                foreach (System.util.INullValueDictionary<string, object> entry in SimpleBookmark.GetBookmark(reader))
-                    shows.Append(entry["Title"]).Append(entry["Page"]);
-                shows.Append(reader.Catalog.GetAsDict(PdfName.Openaction));
+                foreach (PdfName key in dictionary.Keys.OrderBy(k => k.ToString()))
+                {
+                    if (key.Equals(PdfName.Moddate))
+                        continue;
+                    shows.Append(key);
+                    Dump(dictionary.Get(key), shows, seen);
+                }
+                if (obj is PrStream)
+                    shows.Append(Encoding.GetEncoding(28591).GetString(PdfReader.GetStreamBytes((PrStream)obj)));
             }
-            return shows.ToString();
+            else if (array != null)
+            {
+                foreach (PdfObject item in array.ArrayList)
+                    Dump(item, shows, seen);
+            }
+            else
+                shows.Append(' ').Append(Regex.Replace(obj.ToString(), "[A-Z]{6}\\+", ""));
         }
 
         private static PDFLogicDocument ReadBack(PDFLogicDocument doc)
@@ -110,7 +159,15 @@ namespace Syncfusion.Pdf.DLS.Tests
         public void DocumentReadBackFromXmlSavesTheSame()
         {
             PDFLogicDocument doc = FullDocument();
-            Assert.Equal(Shows(Save(doc), true), Shows(Save(ReadBack(doc)), true));
+            // An open action set after a first write is written the next time.
+            PDFAction open = doc.Actions.Open;
+            doc.Actions.Open = null;
+            ReadBack(doc);
+            doc.Actions.Open = open;
+            string expected = Shows(Save(doc));
+            PDFLogicDocument read = ReadBack(doc);
+            Assert.Equal(expected, Shows(Save(read)));
+            Assert.Equal(expected, Shows(Save(ReadBack(read))));
         }
 
         [Fact]
@@ -165,17 +222,23 @@ namespace Syncfusion.Pdf.DLS.Tests
         {
             PDFLogicDocument doc = FullDocument();
             PDFLogicDocument clone = doc.Clone();
-            string original = Shows(Save(doc), false);
-            Assert.Equal(original, Shows(Save(clone), false));
+            string original = Shows(Save(doc));
+            Assert.Equal(original, Shows(Save(clone)));
 
-            clone.Sections[0].Paragraphs[0].AppendText(" more");
-            clone.Properties.Title = "changed";
-            PDFFileAttachment attachment = (PDFFileAttachment)((PDFParagraph)clone.Sections[0].Paragraphs[2]).Items[6];
+            // The clone's shapes take the clone's own style.
+            ((IShapeStyle)clone.GetStyle("Lined")).ShapeFormat.Line.LineColor = Color.Red;
+            Assert.NotEqual(original, Shows(Save(clone)));
+            PDFParagraph r = (PDFParagraph)clone.Sections[0].Paragraphs[2];
+            ((PDFComboBox)r.Items[2]).Items[0] = "z";
+            PDFFileAttachment attachment = (PDFFileAttachment)r.Items[7];
             attachment.IconColor = Color.Red;
             attachment.DefaultSettings.IconType = AttachFileIconType.Tag;
-            Assert.Equal(original, Shows(Save(doc), false));
-            Assert.Equal(string.Empty, doc.Properties.Title);
-            Assert.Equal(AttachFileIconType.PushPin, ((PDFFileAttachment)((PDFParagraph)doc.Sections[0].Paragraphs[2]).Items[6]).DefaultSettings.IconType);
+            clone.Sections[0].Paragraphs[0].AppendText(" more");
+            clone.Properties.Title = "changed";
+            // Every field of the clone, its radio group among them, is flattened.
+            clone.Form.Flatten();
+            Assert.Empty(Save(clone).AcroFields.Fields);
+            Assert.Equal(original, Shows(Save(doc)));
         }
     }
 }

@@ -93,7 +93,7 @@ namespace Syncfusion.DLS
         public virtual IParagraphItem Clone(IParagraph paragraph)
         {
             ParagraphItem item = (ParagraphItem)MemberwiseClone();
-            item.ResetHolder();
+            item.SetDocument(paragraph.Document);
             item.m_layoutInfo = null;
             item.SetOwnerParagraph(paragraph as Paragraph, m_iStartIndex);
             return item;
@@ -312,12 +312,15 @@ namespace Syncfusion.DLS
             set { m_styleName = value; }
         }
 
-        internal virtual Shape Clone()
+        /// <summary>
+        /// Clones the shape into the document.
+        /// </summary>
+        public virtual Shape Clone(IDocument doc)
         {
             Shape shape = (Shape)MemberwiseClone();
-            shape.ResetHolder();
+            shape.SetDocument(doc);
             shape.m_transform = m_transform.Clone();
-            shape.m_format = ((Document)Document).CreateShapeFormatImpl();
+            shape.m_format = ((Document)doc).CreateShapeFormatImpl();
             shape.m_format.Owner = shape;
             shape.m_format.ImportContainer(m_format);
             return shape;
@@ -386,10 +389,10 @@ namespace Syncfusion.DLS
             get { return m_chFormat; }
         }
 
-        internal override Shape Clone()
+        public override Shape Clone(IDocument doc)
         {
-            TextShape shape = (TextShape)base.Clone();
-            shape.m_chFormat = ((Document)Document).CreateCharacterFormatImpl();
+            TextShape shape = (TextShape)base.Clone(doc);
+            shape.m_chFormat = ((Document)doc).CreateCharacterFormatImpl();
             shape.m_chFormat.ImportContainer(m_chFormat);
             return shape;
         }
@@ -503,7 +506,7 @@ namespace Syncfusion.DLS
             Canvas canvas = (Canvas)base.Clone(paragraph);
             canvas.m_shapes = new ShapeCollection(canvas);
             for (int i = 0; i < m_shapes.Count; i++)
-                canvas.m_shapes.Add(m_shapes[i].Clone());
+                canvas.m_shapes.Add(m_shapes[i].Clone(canvas.Document));
             return canvas;
         }
 

@@ -33,7 +33,8 @@ namespace Syncfusion.DLS
         }
 
         /// <summary>
-        /// Gets the holder of child elements and references, filled on first use.
+        /// Gets the holder of child elements and references, filled on first use and anew for
+        /// each write, so that it holds the part's children as they are then.
         /// </summary>
         protected internal XDLSHolder XDLSHolder
         {
@@ -51,6 +52,14 @@ namespace Syncfusion.DLS
         internal void ResetHolder()
         {
             m_holder = null;
+        }
+
+        /// <summary>
+        /// Readies a memberwise copy for the document it is cloned into.
+        /// </summary>
+        internal void SetDocument(IDocument doc)
+        {
+            m_doc = doc;
         }
 
         /// <summary>
@@ -249,6 +258,7 @@ namespace Syncfusion.DLS.XML
                 }
                 return;
             }
+            value.ResetHolder();
             XDLSHolder holder = value.XDLSHolder;
             foreach (string name in holder.Names)
             {
