@@ -186,8 +186,6 @@ namespace Syncfusion.Pdf.DLS
             PDFFormField formField = CreateFormField(field, PDFFormFieldType.Button);
             formField.Text = field.Caption;
             formField.Font = field.Font;
-            if (field.Actions.Activate != null)
-                formField.Action = SetAction(field.Actions.Activate);
             AddField(formField, ltWidget);
         }
 
@@ -215,6 +213,8 @@ namespace Syncfusion.Pdf.DLS
             formField.ToolTip = field.ToolTip;
             formField.ReadOnly = field.ReadOnly;
             formField.Flatten = field.Flatten;
+            if (field.Actions.Activate != null)
+                formField.Action = SetAction(field.Actions.Activate);
             SetStyle(formField, field.CreateStyle, field.BackColor, field.ForeColor, field.BorderColor, field.BorderStyle);
             return formField;
         }

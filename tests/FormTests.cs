@@ -31,6 +31,7 @@ namespace Syncfusion.Pdf.DLS.Tests
             text.BackColor = Color.Yellow;
             text.BorderStyle = BorderStyle.Dashed;
             text.Font = PDFLogicDocument.CreatePDFFont(FontBaseFamily.Helvetica);
+            text.Actions.Activate = new PDFAction(PDFActionType.Uri, "http://localhost/");
             PDFCheckBox check = form.CreateCheckBox(p, new SizeF(12, 12));
             check.Name = "agree";
             check.Checked = true;
@@ -76,6 +77,7 @@ namespace Syncfusion.Pdf.DLS.Tests
             PdfDictionary mk = name.GetAsDict(PdfName.Mk);
             Assert.Equal(3, mk.GetAsArray(PdfName.Bg).Size);
             Assert.Equal(PdfName.D, name.GetAsDict(PdfName.Bs).GetAsName(PdfName.S));
+            Assert.Equal("http://localhost/", name.GetAsDict(PdfName.A).GetAsString(PdfName.Uri).ToUnicodeString());
 
             Assert.Equal(AcroFields.FIELD_TYPE_CHECKBOX, fields.GetFieldType("agree"));
             Assert.Equal("Yes", fields.GetField("agree"));
@@ -119,6 +121,12 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.Empty(reader.AcroFields.Fields);
             Assert.Contains("Do", PdfText.Content(reader, 1));
             Assert.Null(reader.GetPageN(1).GetAsArray(PdfName.Annots));
+            // Each field is drawn as it looks: the combo box with its choice, the list box with its
+            // items.
+            PdfDictionary xobjects = reader.GetPageN(1).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Xobject);
+            string drawn = string.Concat(xobjects.Keys.Select(k => System.Text.Encoding.GetEncoding(28591).GetString(PdfReader.GetStreamBytes((PrStream)PdfReader.GetPdfObject(xobjects.Get(k))))).ToArray());
+            foreach (string shown in new string[] { "(caption)Tj", "(red)Tj", "(b)Tj", "(a)Tj" })
+                Assert.Contains(shown, drawn);
         }
 
         [Fact]

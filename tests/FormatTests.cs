@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using iTextSharp.text.pdf;
 using Syncfusion.DLS;
 using Xunit;
@@ -101,9 +103,22 @@ namespace Syncfusion.Pdf.DLS.Tests
             PDFLogicDocument doc = new PDFLogicDocument();
             IPDFParagraph p = doc.AddSection().AddParagraph();
             p.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Justify;
-            p.AppendText("Justified text fills each line but the last from the left margin to the right margin of the page. So it needs two lines at least.");
-            string content = PdfText.Content(Save(doc), 1);
-            Assert.Equal(1, content.Split(new string[] { " Tw" }, StringSplitOptions.None).Length - 1);
+            p.AppendText("Justified text fills each line but the last from the left margin to the right margin of the page. So it needs two lines at least, and ").CharacterFormat.SetFont(FontBaseFamily.Helvetica, 12);
+            p.AppendText("a second range joins the line too, and then it goes on and on for one more line.").CharacterFormat.SetFont(FontBaseFamily.Helvetica, 12);
+            // Where each line's words end: its last run's place, the words' width and the word
+            // spacing of the spaces between them.
+            BaseFont helvetica = BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1252, false);
+            SortedDictionary<float, float> ends = new SortedDictionary<float, float>();
+            foreach (Match m in Regex.Matches(PdfText.Content(Save(doc), 1), @"(?:([-\d.]+) Tw\n)?1 0 0 -1 ([-\d.]+) ([-\d.]+) Tm\n\((.*?)\)Tj"))
+            {
+                string words = m.Groups[4].Value.TrimEnd(' ');
+                float wordSpace = m.Groups[1].Success ? float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : 0;
+                ends[float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture)] = float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) + helvetica.GetWidthPoint(words, 12) + wordSpace * (words.Split(' ').Length - 1);
+            }
+            Assert.Equal(3, ends.Count);
+            Assert.InRange(ends.Values.ElementAt(0), 522.9f, 523.1f);
+            Assert.InRange(ends.Values.ElementAt(1), 522.9f, 523.1f);
+            Assert.True(ends.Values.ElementAt(2) < 500);
         }
 
         [Fact]

@@ -23,7 +23,8 @@ namespace Syncfusion.Pdf.DLS.Tests
             intro.Children.Add("Details", "details");
             doc.BookmarkTree.Add("Nowhere", "unknown");
 
-            IList<System.util.INullValueDictionary<string, object>> outline = SimpleBookmark.GetBookmark(FormatTests.Save(doc));
+            PdfReader reader = FormatTests.Save(doc);
+            IList<System.util.INullValueDictionary<string, object>> outline = SimpleBookmark.GetBookmark(reader);
             Assert.Equal(2, outline.Count);
             Assert.Equal("Intro", outline[0]["Title"]);
             Assert.Equal("1 XYZ 72 770 0", outline[0]["Page"]);
@@ -31,7 +32,9 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.Equal("Details", details["Title"]);
             Assert.StartsWith("2 XYZ 1", (string)details["Page"]);
             Assert.Equal("Nowhere", outline[1]["Title"]);
-            Assert.False(outline[1].ContainsKey("Page"));
+            PdfDictionary nowhere = reader.Catalog.GetAsDict(PdfName.Outlines).GetAsDict(PdfName.Last);
+            Assert.Null(nowhere.Get(PdfName.Dest));
+            Assert.Null(nowhere.Get(PdfName.A));
         }
 
         [Fact]

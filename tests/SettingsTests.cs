@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using iTextSharp.text.pdf;
 using Xunit;
 
@@ -69,14 +71,16 @@ namespace Syncfusion.Pdf.DLS.Tests
         }
 
         [Fact]
-        public void FortyBitKeysCarryTheEditPermissions()
+        public void UserPasswordAloneEncryptsWithFortyBitKeysAndTheEditPermissions()
         {
             PDFLogicDocument doc = Document();
-            doc.Security.OwnerPassword = "owner";
+            doc.Security.UserPassword = "user";
             doc.Security.AllowEditContent = false;
             doc.Security.AllowEditAnnotations = false;
+            doc.Compression = CompressionLevel.None;
 
-            PdfReader reader = new PdfReader(Save(doc));
+            PdfReader reader = new PdfReader(Save(doc), System.Text.Encoding.ASCII.GetBytes("user"));
+            Assert.Equal("settings", PdfText.Text(reader, 1));
             Assert.Equal(PdfWriter.STANDARD_ENCRYPTION_40, reader.GetCryptoMode());
             int permissions = (int)reader.Permissions;
             Assert.Equal(0, permissions & PdfWriter.AllowModifyContents);
@@ -126,20 +130,42 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.Contains("0 0 0 1 k", PdfText.Content(reader, 1));
         }
 
-        private static string RawContent(PDFLogicDocument doc)
+        /// <summary>
+        /// The pages' content streams and the templates they place.
+        /// </summary>
+        private static List<PrStream> ContentStreams(PdfReader reader)
         {
-            PdfReader reader = new PdfReader(Save(doc));
-            PrStream stream = (PrStream)reader.GetPdfObject(reader.GetPageN(1).GetAsIndirectObject(PdfName.Contents).Number);
-            return System.Text.Encoding.GetEncoding(28591).GetString(PdfReader.GetStreamBytesRaw(stream));
+            List<PrStream> streams = new List<PrStream>();
+            for (int page = 1; page <= reader.NumberOfPages; page++)
+            {
+                streams.Add((PrStream)PdfReader.GetPdfObject(reader.GetPageN(page).Get(PdfName.Contents)));
+                PdfDictionary xobjects = reader.GetPageN(page).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Xobject);
+                foreach (PdfName name in xobjects.Keys)
+                    streams.Add((PrStream)PdfReader.GetPdfObject(xobjects.Get(name)));
+            }
+            return streams;
         }
 
         [Fact]
-        public void CompressionLevelNoneLeavesStreamsUncompressed()
+        public void CompressionLevelsDeflateAtTheirLevelAndNoneLeavesStreamsPlain()
         {
-            PDFLogicDocument doc = Document();
-            Assert.DoesNotContain("(settings)Tj", RawContent(doc));
-            doc.Compression = CompressionLevel.None;
-            Assert.Contains("(settings)Tj", RawContent(doc));
+            PDFLogicDocument doc = new PDFLogicDocument();
+            IPDFSection section = doc.AddSection();
+            for (int i = 0; i < 80; i++)
+                section.AddParagraph().AppendText("Paragraph " + i + " tells a story long enough to need more than one line on the page.");
+            doc.Areas.Add(new System.Drawing.SizeF(100, 20)).Canvas.AddTextShape("stamp", new System.Drawing.RectangleF(0, 0, 100, 20));
+            Dictionary<CompressionLevel, int> sizes = new Dictionary<CompressionLevel, int>();
+            foreach (CompressionLevel level in new CompressionLevel[] { CompressionLevel.None, CompressionLevel.BestSpeed, CompressionLevel.Normal, CompressionLevel.Best })
+            {
+                doc.Compression = level;
+                List<PrStream> streams = ContentStreams(new PdfReader(Save(doc)));
+                sizes[level] = streams.Sum(s => PdfReader.GetStreamBytesRaw(s).Length);
+                foreach (PrStream stream in streams)
+                    Assert.Equal(level == CompressionLevel.None, stream.Get(PdfName.Filter) == null);
+            }
+            Assert.True(sizes[CompressionLevel.None] > sizes[CompressionLevel.BestSpeed]);
+            Assert.True(sizes[CompressionLevel.BestSpeed] > sizes[CompressionLevel.Normal]);
+            Assert.True(sizes[CompressionLevel.Normal] >= sizes[CompressionLevel.Best]);
         }
     }
 }

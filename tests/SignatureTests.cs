@@ -26,11 +26,16 @@ namespace Syncfusion.Pdf.DLS.Tests
             signature.ContactInfo = "signer@example.org";
             signature.VisualEffects = AnnotationFlags.Print | AnnotationFlags.ReadOnly;
             signature.Normal.AddShape(ShapeType.Rectangle, new RectangleF(0, 0, 150, 40));
+            p.AppendDigitalSignature(cert, new SizeF(50, 20)).Reason = "Second";
 
             PdfReader reader = FormatTests.Save(doc);
             AcroFields fields = reader.AcroFields;
+            Assert.Equal(2, fields.GetSignatureNames().Count);
             string name = fields.GetSignatureNames()[0];
-            Assert.True(fields.SignatureCoversWholeDocument(name));
+            string second = fields.GetSignatureNames()[1];
+            Assert.True(fields.SignatureCoversWholeDocument(second));
+            Assert.True(fields.VerifySignature(second).Verify());
+            Assert.Equal("Second", fields.VerifySignature(second).Reason);
             PdfPkcs7 pkcs7 = fields.VerifySignature(name);
             Assert.True(pkcs7.Verify());
             Assert.Equal(certificate.SerialNumber, pkcs7.SigningCertificate.SerialNumber);
@@ -38,18 +43,40 @@ namespace Syncfusion.Pdf.DLS.Tests
             Assert.Equal("Office", pkcs7.Location);
             PdfDictionary widget = fields.GetFieldItem(name).GetMerged(0);
             Assert.Equal(68, widget.GetAsNumber(PdfName.F).IntValue & 68);
+            // A PKCS#7 signature, which readers other than iText check too.
+            Assert.Equal(PdfName.AdbePkcs7Sha1, widget.GetAsDict(PdfName.V).GetAsName(PdfName.Subfilter));
             Assert.Equal("signer@example.org", widget.GetAsDict(PdfName.V).GetAsString(PdfName.Contactinfo).ToUnicodeString());
-            // The canvas is drawn in the field's place.
+            // The canvas is drawn in the field's place, and the field's own look draws nothing over
+            // it.
             Assert.Contains("150 40 re", PdfText.Content(reader, 1));
+            string look = Drawn(widget.GetAsDict(PdfName.Ap).Get(PdfName.N));
+            Assert.DoesNotContain("Tj", look);
+            Assert.DoesNotContain(" f", look);
+        }
+
+        /// <summary>
+        /// What an appearance stream and the forms it places draw.
+        /// </summary>
+        private static string Drawn(PdfObject appearance)
+        {
+            PrStream stream = (PrStream)PdfReader.GetPdfObject(appearance);
+            string drawn = System.Text.Encoding.GetEncoding(28591).GetString(PdfReader.GetStreamBytes(stream));
+            PdfDictionary resources = stream.GetAsDict(PdfName.Resources);
+            PdfDictionary xobjects = resources == null ? null : resources.GetAsDict(PdfName.Xobject);
+            if (xobjects != null)
+            {
+                foreach (PdfName key in xobjects.Keys)
+                    drawn += Drawn(xobjects.Get(key));
+            }
+            return drawn;
         }
 
         [Fact]
-        public void EncryptedDocumentIsSignedWithTheOwnerPassword()
+        public void DocumentEncryptedWithAUserPasswordAloneIsSigned()
         {
             Org.BouncyCastle.X509.X509Certificate certificate;
             string pfx = Certificates.CreatePfx("secret", out certificate);
             PDFLogicDocument doc = new PDFLogicDocument();
-            doc.Security.OwnerPassword = "owner";
             doc.Security.UserPassword = "user";
             using (IPDFCertificateStore store = doc.Security.GetCertificateStore(pfx, "secret"))
                 doc.AddSection().AddParagraph().AppendDigitalSignature(store.FindBySerialID(certificate.SerialNumber.ToByteArrayUnsigned()), new SizeF(50, 20));

@@ -330,10 +330,16 @@ namespace Syncfusion.Layouting
         }
 
         /// <summary>
-        /// Widens the line's text by the extra width, shared out over its spaces.
+        /// Widens the line's text to the right edge, the extra width shared out over its spaces;
+        /// the spaces that end the line take no room.
         /// </summary>
-        private void Justify(float extra)
+        private void Justify(float right)
         {
+            LayoutedWidget end = (LayoutedWidget)m_line[m_line.Count - 1];
+            float extra = right - end.Bounds.Right;
+            TextRange range = end.Widget as TextRange;
+            if (range != null)
+                extra += end.Bounds.Width - m_graphics.MeasureString(end.Text.TrimEnd(' '), range).Width;
             int spaces = 0;
             foreach (LayoutedWidget lw in m_line)
                 spaces += CountSpaces(lw.Text);
@@ -371,16 +377,12 @@ namespace Syncfusion.Layouting
                 return;
             }
             float height = 0;
-            float width = 0;
             foreach (LayoutedWidget lw in m_line)
-            {
                 height = Math.Max(height, lw.Bounds.Bottom);
-                width = lw.Bounds.Right - left;
-            }
             if (m_y + height > m_client.Bottom && m_y > m_client.Top)
                 NewPage(m_page.Setup);
             if (paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Justify && !last)
-                Justify(right - left - width);
+                Justify(right);
             foreach (LayoutedWidget lw in m_line)
             {
                 RectangleF b = lw.Bounds;

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Web;
 using iTextSharp.text.pdf;
 using Syncfusion.Pdf.Shared;
@@ -189,6 +190,7 @@ namespace Syncfusion.Pdf
         public bool AllowFillFormFields = true;
         public bool AllowPrint = true;
         public EncryptionKeyLength KeyLength = EncryptionKeyLength.Key40Bit;
+        private byte[] m_randomOwner;
 
         internal bool IsEncrypted
         {
@@ -213,11 +215,21 @@ namespace Syncfusion.Pdf
         }
 
         /// <summary>
-        /// Gets the password that opens the written file for changes.
+        /// Gets the password that opens the written file for changes; with no owner password, a
+        /// random one made once, as iText would make it, so that the file can be changed again.
         /// </summary>
         internal byte[] OwnerBytes
         {
-            get { return !IsEncrypted || string.IsNullOrEmpty(OwnerPassword) ? null : System.Text.Encoding.ASCII.GetBytes(OwnerPassword); }
+            get
+            {
+                if (!IsEncrypted)
+                    return null;
+                if (!string.IsNullOrEmpty(OwnerPassword))
+                    return System.Text.Encoding.ASCII.GetBytes(OwnerPassword);
+                if (m_randomOwner == null)
+                    m_randomOwner = Guid.NewGuid().ToByteArray();
+                return m_randomOwner;
+            }
         }
 
         private int Strength
@@ -419,7 +431,9 @@ namespace Syncfusion.Pdf
             PdfWriter writer = PdfWriter.GetInstance(doc, stream);
             m_security.Apply(writer);
             m_viewerPreferences.Apply(writer);
-            writer.CompressionLevel = GetCompressionLevel();
+            // The CompressionLevel setter of iTextSharp.LGPLv2.Core 3.8.1 tests the level it
+            // replaces instead of the new one, so it never takes a level; the field is set.
+            typeof(PdfWriter).GetField("compressionLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(writer, GetCompressionLevel());
             if (!string.IsNullOrEmpty(m_properties.Title)) doc.AddTitle(m_properties.Title);
             if (!string.IsNullOrEmpty(m_properties.Author)) doc.AddAuthor(m_properties.Author);
             if (!string.IsNullOrEmpty(m_properties.Subject)) doc.AddSubject(m_properties.Subject);
@@ -463,19 +477,24 @@ namespace Syncfusion.Pdf
             byte[] data = stream.ToArray();
             if (m_compression == CompressionLevel.None)
                 data = Decompress(data);
-            if (m_form.Signature != null)
-                data = m_form.Signature.Sign(data, m_security.OwnerBytes);
+            foreach (PDFSignatureField signature in m_form.Signatures)
+                data = signature.Sign(data, m_security.OwnerBytes);
             return data;
         }
 
         /// <summary>
-        /// Rewrites the page content streams uncompressed (iText always compresses them).
+        /// Rewrites the deflated streams uncompressed: iText deflates them even at level 0.
+        /// Images, whose data is predicted before it is deflated, stay as they are.
         /// </summary>
         private byte[] Decompress(byte[] data)
         {
             PdfReader reader = new PdfReader(data, m_security.OwnerBytes);
-            for (int i = 1; i <= reader.NumberOfPages; i++)
-                reader.SetPageContent(i, reader.GetPageContent(i), PdfStream.NO_COMPRESSION);
+            for (int i = 1; i < reader.XrefSize; i++)
+            {
+                PrStream content = reader.GetPdfObject(i) as PrStream;
+                if (content != null && PdfName.Flatedecode.Equals(content.Get(PdfName.Filter)) && content.Get(PdfName.Decodeparms) == null)
+                    content.SetData(PdfReader.GetStreamBytes(content), false);
+            }
             MemoryStream stream = new MemoryStream();
             PdfStamper stamper = new PdfStamper(reader, stream);
             m_security.Apply(stamper);

@@ -96,14 +96,14 @@ namespace Syncfusion.Pdf
         {
             iTextSharp.text.Rectangle rect = c.ToPdfRectangle(bounds);
             PdfFormField field;
-            PdfAppearance appearance;
+            PdfTemplate appearance = null;
             if (Type == PDFFormFieldType.CheckBox)
             {
                 RadioCheckField check = new RadioCheckField(c.Writer, rect, Name, "Yes");
                 Apply(check, c);
                 check.Checked = Checked;
-                field = Flatten ? null : check.CheckField;
-                appearance = Flatten ? check.GetAppearance(false, Checked) : null;
+                field = check.CheckField;
+                appearance = check.GetAppearance(false, Checked);
             }
             else if (Type == PDFFormFieldType.Button)
             {
@@ -111,10 +111,7 @@ namespace Syncfusion.Pdf
                 Apply(button, c);
                 button.Text = Text;
                 SetFont(button);
-                field = Flatten ? null : button.Field;
-                appearance = Flatten ? button.GetAppearance() : null;
-                if (field != null && Action != null)
-                    field.Action = ((PDFGeneralAction)Action).ToPdfAction(c.Writer);
+                field = button.Field;
             }
             else
             {
@@ -136,30 +133,27 @@ namespace Syncfusion.Pdf
                     if (Editable) text.Options |= BaseField.EDIT;
                     if (!SpellCheck) text.Options |= BaseField.DO_NOT_SPELL_CHECK;
                 }
-                if (Flatten)
-                {
-                    field = null;
-                    appearance = text.GetAppearance();
-                }
-                else
-                {
-                    appearance = null;
-                    field = Type == PDFFormFieldType.TextBox ? text.GetTextField() : Type == PDFFormFieldType.ComboBox ? text.GetComboField() : text.GetListField();
-                    if (Type != PDFFormFieldType.TextBox)
-                        field.SetFieldFlags(ChoiceFlags(Sorted, CommitOnSelChange) | (MultiSelect ? PdfFormField.FF_MULTISELECT : 0));
-                }
+                field = Type == PDFFormFieldType.TextBox ? text.GetTextField() : Type == PDFFormFieldType.ComboBox ? text.GetComboField() : text.GetListField();
+                if (Type != PDFFormFieldType.TextBox)
+                    field.SetFieldFlags(ChoiceFlags(Sorted, CommitOnSelChange) | (MultiSelect ? PdfFormField.FF_MULTISELECT : 0));
             }
-            if (field != null)
+            if (!Flatten)
             {
+                if (Action != null)
+                    field.Action = ((PDFGeneralAction)Action).ToPdfAction(c.Writer);
                 ApplyTo(field);
                 c.Writer.AddAnnotation(field);
+                return;
             }
-            else
+            // Flattened: the field's own look (a choice box's with its items), or the check box's
+            // in its state, is drawn in the PDF's own coordinates.
+            if (appearance == null)
             {
-                // Flattened: the appearance is drawn in the PDF's own coordinates.
-                c.Content.ConcatCtm(1, 0, 0, -1, 0, c.Height);
-                c.Content.AddTemplate(appearance, rect.Left, rect.Bottom);
+                foreach (PdfTemplate normal in field.Templates.Keys)
+                    appearance = normal;
             }
+            c.Content.ConcatCtm(1, 0, 0, -1, 0, c.Height);
+            c.Content.AddTemplate(appearance, rect.Left, rect.Bottom);
         }
 
         private void SetFont(BaseField field)
@@ -264,14 +258,14 @@ namespace Syncfusion.Pdf
     /// </summary>
     public class PDFAcroForm
     {
-        private PDFSignatureField m_signature;
+        private ArrayList m_signatures = new ArrayList();
 
         /// <summary>
-        /// Gets the signature the saved document is signed with, if any.
+        /// Gets the signatures the saved document is signed with, one after another.
         /// </summary>
-        public PDFSignatureField Signature
+        public IList Signatures
         {
-            get { return m_signature; }
+            get { return m_signatures; }
         }
 
         /// <summary>
@@ -279,7 +273,7 @@ namespace Syncfusion.Pdf
         /// </summary>
         public void AddSignature(IPDFPage page, RectangleF bounds, PDFSignatureField signature)
         {
-            m_signature = signature;
+            m_signatures.Add(signature);
             page.Graphics.Add(delegate(PDFWriteContext c)
             {
                 signature.Write(c, bounds);

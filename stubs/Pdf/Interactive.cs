@@ -152,8 +152,8 @@ namespace Syncfusion.Pdf
                 }
                 else
                 {
-                    // An entry with no place to go gets an action that does nothing.
-                    outline = new PdfOutline(parent, new iTextSharp.text.pdf.PdfAction(), item.Title, true);
+                    // An entry with no place to go has neither a destination nor an action.
+                    outline = new PdfOutline(parent, (iTextSharp.text.pdf.PdfAction)null, item.Title, true);
                 }
                 item.Children.Write(writer, outline);
             }

@@ -167,11 +167,14 @@ namespace Syncfusion.Pdf
             MemoryStream stream = new MemoryStream();
             PdfStamper stamper = PdfStamper.CreateSignature(reader, stream, '\0', null, true);
             PdfSignatureAppearance appearance = stamper.SignatureAppearance;
-            appearance.SetCrypto(Certificate.PrivateKey, Certificate.Chain, null, PdfSignatureAppearance.SelfSigned);
+            appearance.SetCrypto(Certificate.PrivateKey, Certificate.Chain, null, PdfSignatureAppearance.WincerSigned);
             appearance.Reason = Reason;
             appearance.Location = Location;
             appearance.Contact = ContactInfo;
             appearance.SetVisibleSignature(Name);
+            // The library draws the field's look on the page; iText's own layers are left empty.
+            appearance.Acro6Layers = true;
+            appearance.GetLayer(2);
             stamper.Close();
             return stream.ToArray();
         }
