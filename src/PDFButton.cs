@@ -130,9 +130,7 @@ namespace Syncfusion.Pdf.DLS
             if (reader.TagName == "PDFFont")
             {
                 Font = XMLUtils.ReadPDFFont(reader);
-                // After the font element has been consumed, false is returned for this element
-                // regardless of the base result.
-                read = false;
+                read = true;
             }
             return read;
 

@@ -483,8 +483,7 @@ namespace Syncfusion.Pdf.DLS
             {
                 throw new ArgumentNullException("font");
             }
-            // Bold and Italic are copied here for CheckTrueType, the only cache check that
-            // compares them.
+            // Bold and Italic are copied here for the TrueType cache checks, which compare them.
             FontObjectType = FontObjectType.TrueType;
             FontName = font.FontFamily.Name;
             FontSize = font.SizeInPoints;
@@ -505,7 +504,9 @@ namespace Syncfusion.Pdf.DLS
             {
                 throw new ArgumentNullException("font");
             }
-            FontObjectType = FontObjectType.TrueTypeEmbedded;
+            FontObjectType = embedded ? FontObjectType.TrueTypeEmbedded : FontObjectType.TrueType;
+            // A font file set before, here or in the style, would be used instead of this font.
+            FontFileName = null;
             FontName = font.FontFamily.Name;
             FontSize = font.SizeInPoints;
             Bold = font.Bold;
@@ -528,10 +529,11 @@ namespace Syncfusion.Pdf.DLS
             {
                 throw new ArgumentNullException("fontFilePath");
             }
-            // FontName is left unchanged, so the embedded font read from the file is looked up in
-            // the cache under the earlier name.
+            // FontName takes the file's family, so the embedded font read from the file is looked
+            // up in the cache under its own name.
             FontObjectType = FontObjectType.TrueTypeEmbedded;
             FontFileName = fontFilePath;            
+            FontName = PDFLogicDocument.CreatePDFFont( fontFilePath ).FontFamily;
             FontSize = emSize;
         }
 
@@ -644,11 +646,14 @@ namespace Syncfusion.Pdf.DLS
                 throw new ArgumentNullException("inFont");
             }
             IPDFFont findedFont = null;
+            PDFTrueTypeFont tFont = ( inFont as PDFFontWrapper ).Font as PDFTrueTypeFont;
             
             if( ( this.FontName == inFont.FontFamily )
                 && ( Strikeout == inFont.IsStrikeout )
                 && ( ( UnderlineStyle != UnderlineStyle.None ) == inFont.IsUnderline )
                 && ( FontSize == inFont.Size ) 
+                && ( Bold == tFont.IsBold )
+                && ( Italic == tFont.IsItalic )
                 )
             {
                 findedFont = inFont;
@@ -708,6 +713,7 @@ namespace Syncfusion.Pdf.DLS
                 returnFont = m_document.GetNewFont(FontSize,fontStyle);
                 if(returnFont != null)
                 {
+                    sFont.Dispose();
                     returnFont = (IPDFFont)this.m_document.Fonts.Add(returnFont);
                 }
             }
@@ -726,8 +732,8 @@ namespace Syncfusion.Pdf.DLS
 
             PDFDocument sDoc = m_document.InnerDocument;
 
-            // check already existing fonts.
-            for( int i = 0, count = sDoc.Fonts.Count; i < count; i++ )
+            // check already existing fonts, up to the first that matches.
+            for( int i = 0, count = sDoc.Fonts.Count; i < count && cachedScriptFont == null; i++ )
             {
                 PDFFontWrapper wrapFont = sDoc.Fonts[i] as PDFFontWrapper;
                 if( wrapFont != null )

@@ -232,6 +232,8 @@ namespace Syncfusion.Pdf.DLS
                             xmlReader.Read();
                             continue;
                         }
+                        // Any other element is passed over.
+                        xmlReader.Skip();
                     }
                 }
 
@@ -246,6 +248,7 @@ namespace Syncfusion.Pdf.DLS
             if (reader.TagName == "PDFFont")
             {
                 Font = XMLUtils.ReadPDFFont(reader);                
+                read = true;
             }
             return read;
         }

@@ -293,6 +293,12 @@ namespace Syncfusion.Pdf.DLS
             field.Location = signature.Location;
             field.ContactInfo = signature.ContactInfo;
             field.Flags = signature.VisualEffects;
+            field.Normal = new PDFTemplate(PointF.Empty, ltWidget.Bounds.Size);
+            field.Rollover = new PDFTemplate(PointF.Empty, ltWidget.Bounds.Size);
+            field.Down = new PDFTemplate(PointF.Empty, ltWidget.Bounds.Size);
+            signature.Normal.Template = field.Normal;
+            signature.Rollover.Template = field.Rollover;
+            signature.Down.Template = field.Down;
             m_document.InnerDocument.Form.AddSignature(m_page, ltWidget.Bounds, field);
         }
         #endregion

@@ -10,7 +10,7 @@ namespace Syncfusion.Pdf.DLS
 {
     /// <summary>
     /// Signature field. It holds a certificate and three appearance canvases (normal, rollover and
-    /// down), which are drawn over the signature in that order.
+    /// down), each drawn as the field's look in its own state.
     /// </summary>
     public class PDFDigitalSignature : ParagraphItem, ILeafWidget
     {
@@ -270,9 +270,9 @@ namespace Syncfusion.Pdf.DLS
                             m_cert = cert.Clone() as PDFCertificate;
                             find = true;
                             this.Reason = (string)this.m_tmpProperties[0];
-                            // Unboxing a null slot throws when the VisualEffects attribute was
-                            // absent.
-                            this.VisualEffects =(AnnotationFlags)this.m_tmpProperties[1];
+                            // VisualEffects keeps its value when the attribute was absent.
+                            if (this.m_tmpProperties[1] != null)
+                                this.VisualEffects =(AnnotationFlags)this.m_tmpProperties[1];
                             this.Location = (string)this.m_tmpProperties[2];
                             this.ContactInfo =(string)this.m_tmpProperties[3];
                             m_tmpProperties = null;
@@ -307,8 +307,8 @@ namespace Syncfusion.Pdf.DLS
 
         #region IWidget Members
         /// <summary>
-        /// The signature is drawn first, and each canvas is then drawn on top in the order normal,
-        /// rollover, down.
+        /// The signature is drawn first, and each canvas is then drawn into the appearance of its
+        /// state (normal, rollover, down), which the signature field hands it.
         /// </summary>
         void IWidget.Draw(CustomGraphics cg, LayoutedWidget ltWidget)
         {

@@ -370,13 +370,13 @@ namespace Syncfusion.Pdf.DLS
 
         /// <summary>
         /// This method unchecks the previous default, whose index starts at 0, and checks the
-        /// button at index. m_items must already hold buttons, because a null list throws here.
+        /// button at index. An index out of the buttons' range throws.
         /// Example: with the default at 0, calling it with 2 unchecks button 0, checks button 2,
         /// and stores 2.
         /// </summary>
         public void SetDefaultRadioButton(int index)
         {
-            if (index < 0 || index >= m_items.Count)
+            if (index < 0 || index >= Items.Count)
                 throw new ArgumentOutOfRangeException(
                     "index", index,
                     "Index can't be less than 0 or more than total objects in the collection.");
@@ -395,7 +395,7 @@ namespace Syncfusion.Pdf.DLS
         {
             int i = 0;
             bool flag = false;
-            for (i = 0; i < m_items.Count; i++)
+            for (i = 0; i < Items.Count; i++)
             {
                 if ((m_items[i] as PDFRadioButton).Name == name)
                 {
@@ -415,7 +415,7 @@ namespace Syncfusion.Pdf.DLS
             {
                 throw new ArgumentNullException("radio");
             }
-            if (!m_items.Contains(radio))
+            if (!Items.Contains(radio))
             {
                 throw new ArgumentOutOfRangeException("radio", radio,
                     "The radio button is from another collection.");

@@ -207,12 +207,10 @@ namespace Syncfusion.Pdf.DLS
                 throw new ArgumentNullException("reader");
             }
             bool result = base.ReadXmlContent(reader);
-            // Returning false once the PDFFont child has been consumed signals that this element
-            // has been handled here.
             if (reader.TagName == "PDFFont")
             {
                 this.Font = XMLUtils.ReadPDFFont(reader);
-                result = false;
+                result = true;
             }
             return result;
         }

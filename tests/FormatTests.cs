@@ -14,6 +14,7 @@ namespace Syncfusion.Pdf.DLS.Tests
     public class FormatTests
     {
         private const string DejaVu = "/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf";
+        private const string Serif = "/usr/share/fonts/truetype/dejavu/DejaVuSerif.ttf";
 
         internal static PdfReader Save(PDFLogicDocument doc)
         {
@@ -132,6 +133,28 @@ namespace Syncfusion.Pdf.DLS.Tests
             p.AppendText("four").CharacterFormat.SetFont(FontBaseFamily.Helvetica, 10);
             PdfReader reader = Save(doc);
             Assert.Equal(2, reader.GetPageN(1).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Font).Size);
+        }
+
+        [Fact]
+        public void FontsOfAnotherWeightOrFileAreNotShared()
+        {
+            PDFLogicDocument doc = new PDFLogicDocument();
+            IPDFParagraph p = doc.AddSection().AddParagraph();
+            p.AppendText("bold ").CharacterFormat.SetFont(new Font("DejaVu Sans", 10, FontStyle.Bold), true);
+            p.AppendText("regular ").CharacterFormat.SetFont(new Font("DejaVu Sans", 10), true);
+            // A font file set after an installed font, and an installed font after a file.
+            PDFCharacterFormat file = p.AppendText("file ").CharacterFormat;
+            file.SetFont(new Font("DejaVu Sans", 10), true);
+            file.SetFont(Serif, 10);
+            PDFCharacterFormat installed = p.AppendText("installed").CharacterFormat;
+            installed.SetFont(Serif, 10);
+            installed.SetFont(new Font("DejaVu Sans Mono", 10), true);
+
+            Dictionary<string, PdfDictionary> fonts = Fonts(Save(doc));
+            Assert.Contains("DejaVuSans-Bold", fonts.Keys);
+            Assert.Contains("DejaVuSans", fonts.Keys);
+            Assert.Contains("DejaVuSerif", fonts.Keys);
+            Assert.Contains("DejaVuSansMono", fonts.Keys);
         }
 
         [Fact]

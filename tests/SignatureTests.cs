@@ -26,6 +26,8 @@ namespace Syncfusion.Pdf.DLS.Tests
             signature.ContactInfo = "signer@example.org";
             signature.VisualEffects = AnnotationFlags.Print | AnnotationFlags.ReadOnly;
             signature.Normal.AddShape(ShapeType.Rectangle, new RectangleF(0, 0, 150, 40));
+            signature.Rollover.AddShape(ShapeType.Rectangle, new RectangleF(0, 0, 140, 30));
+            signature.Down.AddShape(ShapeType.Rectangle, new RectangleF(0, 0, 130, 20));
             p.AppendDigitalSignature(cert, new SizeF(50, 20)).Reason = "Second";
 
             PdfReader reader = FormatTests.Save(doc);
@@ -46,12 +48,18 @@ namespace Syncfusion.Pdf.DLS.Tests
             // A PKCS#7 signature, which readers other than iText check too.
             Assert.Equal(PdfName.AdbePkcs7Sha1, widget.GetAsDict(PdfName.V).GetAsName(PdfName.Subfilter));
             Assert.Equal("signer@example.org", widget.GetAsDict(PdfName.V).GetAsString(PdfName.Contactinfo).ToUnicodeString());
-            // The canvas is drawn in the field's place, and the field's own look draws nothing over
-            // it.
-            Assert.Contains("150 40 re", PdfText.Content(reader, 1));
-            string look = Drawn(widget.GetAsDict(PdfName.Ap).Get(PdfName.N));
+            // Each canvas is the field's look in its own state, none is drawn on the page, and
+            // iText's own look is not kept.
+            string page = PdfText.Content(reader, 1);
+            PdfDictionary looks = widget.GetAsDict(PdfName.Ap);
+            string look = Drawn(looks.Get(PdfName.N));
+            Assert.DoesNotContain("150 40 re", page);
+            Assert.DoesNotContain("140 30 re", page);
+            Assert.Contains("150 40 re", look);
+            Assert.DoesNotContain("140 30 re", look);
             Assert.DoesNotContain("Tj", look);
-            Assert.DoesNotContain(" f", look);
+            Assert.Contains("140 30 re", Drawn(looks.Get(PdfName.R)));
+            Assert.Contains("130 20 re", Drawn(looks.Get(PdfName.D)));
         }
 
         /// <summary>

@@ -215,6 +215,17 @@ namespace Syncfusion.Pdf.DLS.Tests
             serializer.Serialize(xml, doc);
             string unknown = xml.ToString().Replace("type=\"TextRange\"", "type=\"Hologram\"");
             Assert.ThrowsAny<Exception>(delegate { serializer.Deserialize(new StringReader(unknown)); });
+
+            // An element among a choice box's items that is not an item is passed over.
+            doc.Form.CreateComboBox((IPDFParagraph)doc.Sections[0].Paragraphs[0], new SizeF(80, 20), new string[] { "x", "y" });
+            xml = new StringWriter();
+            serializer.Serialize(xml, doc);
+            string other = xml.ToString().Replace("<item Value=\"x\" />", "<note /><item Value=\"x\" />");
+            Assert.NotEqual(xml.ToString(), other);
+            System.Threading.Tasks.Task<object> read = System.Threading.Tasks.Task.Run(delegate { return serializer.Deserialize(new StringReader(other)); });
+            Assert.True(read.Wait(10000));
+            PDFParagraph paragraph = (PDFParagraph)((PDFLogicDocument)read.Result).Sections[0].Paragraphs[0];
+            Assert.Equal(new string[] { "x", "y" }, ((PDFComboBox)paragraph.Items[1]).Items);
         }
 
         [Fact]

@@ -145,9 +145,13 @@ namespace Syncfusion.Pdf
         public string Location;
         public string ContactInfo;
         public AnnotationFlags Flags;
+        public PDFTemplate Normal;
+        public PDFTemplate Rollover;
+        public PDFTemplate Down;
 
         /// <summary>
-        /// Writes the empty signature field in the bounds of the page.
+        /// Writes the unsigned signature field, with its look in each state, in the bounds of the
+        /// page.
         /// </summary>
         internal void Write(PDFWriteContext c, RectangleF bounds)
         {
@@ -155,6 +159,9 @@ namespace Syncfusion.Pdf
             field.FieldName = Name;
             field.SetWidget(c.ToPdfRectangle(bounds), null);
             field.Flags = (int)Flags;
+            field.SetAppearance(PdfAnnotation.AppearanceNormal, Normal.Write(c));
+            field.SetAppearance(PdfAnnotation.AppearanceRollover, Rollover.Write(c));
+            field.SetAppearance(PdfAnnotation.AppearanceDown, Down.Write(c));
             c.Writer.AddAnnotation(field);
         }
 
@@ -172,11 +179,30 @@ namespace Syncfusion.Pdf
             appearance.Location = Location;
             appearance.Contact = ContactInfo;
             appearance.SetVisibleSignature(Name);
-            // The library draws the field's look on the page; iText's own layers are left empty.
+            // The field keeps the looks the library drew; iText's own layers are left empty and
+            // its appearance, which replaces them when signing, is put back.
             appearance.Acro6Layers = true;
             appearance.GetLayer(2);
+            KeepAppearance keep = new KeepAppearance();
+            keep.Widget = stamper.AcroFields.GetFieldItem(Name).GetWidget(0);
+            keep.Appearance = keep.Widget.Get(PdfName.Ap);
+            appearance.SignatureEvent = keep;
             stamper.Close();
             return stream.ToArray();
+        }
+
+        /// <summary>
+        /// Puts a widget's appearance back once the signature is made.
+        /// </summary>
+        private class KeepAppearance : PdfSignatureAppearance.ISignatureEvent
+        {
+            public PdfDictionary Widget;
+            public PdfObject Appearance;
+
+            public void GetSignatureDictionary(PdfDictionary sig)
+            {
+                Widget.Put(PdfName.Ap, Appearance);
+            }
         }
     }
 }
