@@ -30,8 +30,8 @@ namespace Syncfusion.Pdf.DLS
         private const float DEF_ZERO_VALUE = 0.0f;    //for zero values
 
         /// <summary>
-        /// Keys 100 and above are kept apart from the base CharacterFormat keys, which this class
-        /// also reads directly as 7, 10 and 14.
+        /// Keys 100 and above are kept apart from the base CharacterFormat keys, of which this class
+        /// also reads the underline, sub/superscript and double strike keys directly.
         /// </summary>
         private const int PDFFontKey = 100;
 
@@ -220,9 +220,9 @@ namespace Syncfusion.Pdf.DLS
         {
             get 
             { 
-                // Reads base key 14 directly; the setter always throws, so this only ever shows a
-                // value set through the base class or its default.
-                return (bool)base[14]; 
+                // Reads the base double strike key directly; the setter always throws, so this only
+                // ever shows a value set through the base class or its default.
+                return (bool)base[DoubleStrikeKey]; 
             }
             set
             {
@@ -238,14 +238,14 @@ namespace Syncfusion.Pdf.DLS
         {
             get 
             { 
-                return (UnderlineStyle)base[7]; 
+                return (UnderlineStyle)base[UnderlineKey]; 
             }
             set
             {
                 // Only None and Single can be stored, so every other style is rejected rather than
                 // silently mapped.
                 if( value == UnderlineStyle.None || value == UnderlineStyle.Single )
-                    base[7] = value;
+                    base[UnderlineKey] = value;
                 else
                     throw new NotImplementedException("Property Underline is implemented only how Underline.Single.");
             }
@@ -259,7 +259,7 @@ namespace Syncfusion.Pdf.DLS
         {
             get 
             { 
-                return (SubSuperScript)base[10]; 
+                return (SubSuperScript)base[SubSuperScriptKey]; 
             }
             set
             {
@@ -355,9 +355,8 @@ namespace Syncfusion.Pdf.DLS
                 case WordSpaceKey:
                     return DEF_ZERO_VALUE;
                 case OpacityKey:
-                    // The default opacity is the value of PDFFontKey, which is 100, meaning fully
-                    // opaque on the documented 0-100 scale.
-                    return PDFFontKey;
+                    // The default opacity is 100, meaning fully opaque on the documented 0-100 scale.
+                    return 100;
                 case TransparencyModeKey:
                     return BlendMode.Normal;
                 case FontObjectTypeKey:
@@ -565,11 +564,7 @@ namespace Syncfusion.Pdf.DLS
             if(this.FontObjectType == FontObjectType.TrueTypeEmbedded)
                 return PDFFont;
 
-            IPDFFont font = null;
-
-            font = this.CreateSystemFont(true);
-
-            return  font;
+            return this.CreateSystemFont(true);
         }
 
         internal IPDFFont GetPdfFont()
@@ -714,14 +709,14 @@ namespace Syncfusion.Pdf.DLS
                 if(returnFont != null)
                 {
                     sFont.Dispose();
-                    returnFont = (IPDFFont)this.m_document.Fonts.Add(returnFont);
+                    returnFont = this.m_document.Fonts.Add(returnFont);
                 }
             }
 
             // Falls back to adding the substituted System.Drawing font when the document offers no
             // replacement.
             if ( returnFont == null)
-                returnFont = (IPDFFont)m_document.Fonts.Add( sFont , embbed );
+                returnFont = m_document.Fonts.Add( sFont , embbed );
 
             return returnFont;
         }
@@ -791,7 +786,7 @@ namespace Syncfusion.Pdf.DLS
             // after a TrueType font set its name.
             FontBaseFamily ff = (FontBaseFamily)Enum.Parse( ffType , this.FontName , true );
             
-            IPDFFont font = (IPDFFont)m_document.Fonts.Add(ff);
+            IPDFFont font = m_document.Fonts.Add(ff);
             SetFontSettings(font);
 
             return font;
@@ -808,7 +803,7 @@ namespace Syncfusion.Pdf.DLS
             // With no file name set, the installed system font is embedded instead.
             if(this.FontFileName != null)
             {
-                font = (IPDFFont)m_document.Fonts.Add(this.FontFileName);
+                font = m_document.Fonts.Add(this.FontFileName);
             }
             else
             {
@@ -822,7 +817,7 @@ namespace Syncfusion.Pdf.DLS
             Type ffType = typeof(CJKFontFace);
             CJKFontFace cjkFF = (CJKFontFace)Enum.Parse( ffType , this.FontName , true );
             
-            IPDFFont font = (IPDFFont)m_document.Fonts.Add(cjkFF);
+            IPDFFont font = m_document.Fonts.Add(cjkFF);
             SetFontSettings(font);
             return font;
         }
