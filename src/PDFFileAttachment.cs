@@ -214,7 +214,7 @@ namespace Syncfusion.Pdf.DLS
             // MemberwiseClone shares the settings objects, so the clone drops them and gets its
             // own, copied field by field below.
             PDFFileAttachment attachment = (PDFFileAttachment)this.MemberwiseClone();
-            attachment.SetOwnerParagraph((IParagraph)paragraph as Paragraph, m_iStartIndex);
+            attachment.SetOwnerParagraph(paragraph as Paragraph, m_iStartIndex);
             attachment.m_sound = m_sound == null ? null : new SoundAttachmentSettings();
             attachment.m_file = m_file == null ? null : new FileAttachmentSettings();
       

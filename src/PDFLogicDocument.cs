@@ -369,7 +369,7 @@ namespace Syncfusion.Pdf.DLS
         /// </summary>
         public void Close()
         {
-            if ((this.InnerDocument) != null)
+            if (this.InnerDocument != null)
             {
                 this.InnerDocument.Close();
             }

@@ -86,7 +86,7 @@ namespace Syncfusion.Pdf.DLS
         /// rejected.
         /// </summary>
         public PDFRadioButton(IParagraph paragraph, PDFRadioGroup group)
-            : base(((EntityBase)paragraph as Paragraph).Document)
+            : base((paragraph as Paragraph).Document)
         {
             if (group == null)
                 throw new ArgumentNullException("group");

@@ -257,8 +257,8 @@ namespace Syncfusion.Pdf.DLS
             }
             // The form's field list receives this instance during construction. Every group
             // created here is therefore already registered with its document.
-            m_doc = (doc as PDFLogicDocument);
-            (doc as PDFLogicDocument).Form.Fields.Add(this);
+            m_doc = doc as PDFLogicDocument;
+            m_doc.Form.Fields.Add(this);
         }
 
         /// <summary>

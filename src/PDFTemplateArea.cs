@@ -392,12 +392,12 @@ namespace Syncfusion.Pdf.DLS
                 
             if (reader.HasAttribute("width"))
             {
-                this.m_bounds.Width = (float)reader.ReadFloat("width");
+                this.m_bounds.Width = reader.ReadFloat("width");
             }
                 
             if (reader.HasAttribute("height"))
             {
-                this.m_bounds.Height = (float)reader.ReadFloat("height");
+                this.m_bounds.Height = reader.ReadFloat("height");
             }
 
             // The location is applied after width and height, because setting Location on a

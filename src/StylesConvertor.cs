@@ -121,7 +121,7 @@ namespace Syncfusion.Pdf.DLS
 			state.RenderMode = format.RenderMode;
 			state.HorizontalScaling = format.HorizontalScaling;
 			state.WordSpace = format.WordSpace;
-			state.CharacterSpace = (float)(format.CharacterSpacing);
+			state.CharacterSpace = format.CharacterSpacing;
 			state.TextRise = format.Position;
 			state.TextLeading = format.TextLeading;
 
