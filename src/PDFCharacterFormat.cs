@@ -781,10 +781,9 @@ namespace Syncfusion.Pdf.DLS
         }
         private IPDFFont CreateStandardFont()
         {
-            Type ffType = typeof(FontBaseFamily);
             // Throws ArgumentException when FontName is not a FontBaseFamily name, for example
             // after a TrueType font set its name.
-            FontBaseFamily ff = (FontBaseFamily)Enum.Parse( ffType , this.FontName , true );
+            FontBaseFamily ff = (FontBaseFamily)Enum.Parse( typeof( FontBaseFamily ), this.FontName , true );
             
             IPDFFont font = m_document.Fonts.Add(ff);
             SetFontSettings(font);
@@ -814,8 +813,7 @@ namespace Syncfusion.Pdf.DLS
         }
         private IPDFFont CreateCjkFont()
         {
-            Type ffType = typeof(CJKFontFace);
-            CJKFontFace cjkFF = (CJKFontFace)Enum.Parse( ffType , this.FontName , true );
+            CJKFontFace cjkFF = (CJKFontFace)Enum.Parse( typeof( CJKFontFace ), this.FontName , true );
             
             IPDFFont font = m_document.Fonts.Add(cjkFF);
             SetFontSettings(font);

@@ -167,8 +167,7 @@ namespace Syncfusion.Pdf.DLS
             {
                 throw new ArgumentNullException("graphics");
             }
-            SizeF result = new SizeF(DEF_SIZE,DEF_SIZE);
-            return result;
+            return new SizeF(DEF_SIZE,DEF_SIZE);
         }
         #endregion
 

@@ -278,9 +278,7 @@ namespace Syncfusion.Pdf.DLS
                 // base class.
                 if (data.Length > 0)
                 {
-                    MemoryStream stream = new MemoryStream(data);
-                    
-                    this.m_stream = stream;
+                    this.m_stream = new MemoryStream(data);
                     read = true;
                 }
              }
@@ -340,9 +338,7 @@ namespace Syncfusion.Pdf.DLS
         SizeF ILeafWidget.Measure(CustomGraphics graphics)
         {
             // The attachment is laid out as a fixed 16 by 16 icon, whatever the file size.
-            SizeF size = new SizeF(DEF_SIZE, DEF_SIZE);
-
-            return size;
+            return new SizeF(DEF_SIZE, DEF_SIZE);
         }
 
 

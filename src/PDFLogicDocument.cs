@@ -410,9 +410,7 @@ namespace Syncfusion.Pdf.DLS
         {
             if (font == null)
                 throw new ArgumentNullException("font");
-            IPDFFont newFont = null;
-            newFont = PDFFontsFactory.CreateFont(font, embbed);
-            return newFont;
+            return PDFFontsFactory.CreateFont(font, embbed);
         }
 
         /// <summary>
@@ -714,8 +712,7 @@ namespace Syncfusion.Pdf.DLS
         /// <returns></returns>
         protected override TableRow CreateTableRowImpl(Table table)
         {
-            PDFTableRow row = new PDFTableRow(table as PDFTable);
-            return row;
+            return new PDFTableRow(table as PDFTable);
         }
 
         /// <summary>
@@ -725,28 +722,23 @@ namespace Syncfusion.Pdf.DLS
         /// <returns></returns>
         protected override TableCell CreateTableCellImpl(TableRow row)
         {
-            PDFTableCell cell = new PDFTableCell(row);
-            return cell;
+            return new PDFTableCell(row);
         }
         protected override TableColumn CreateTableColumnImpl(ITable table)
         {
-            PDFTableColumn column = new PDFTableColumn(table as Table);
-            return column;
+            return new PDFTableColumn(table as Table);
         }
         protected override Syncfusion.DLS.Collections.RowCollection CreateTableRowCollectionImpl(Table table)
         {
-            PDFRowCollection rowCollection = new PDFRowCollection(table as PDFTable);
-            return rowCollection;
+            return new PDFRowCollection(table as PDFTable);
         }
         protected override Syncfusion.DLS.Collections.CellCollection CreateTableCellCollectionImpl(TableRow row)
         {
-            PDFCellCollection cellCollection = new PDFCellCollection(row as PDFTableRow);
-            return cellCollection;
+            return new PDFCellCollection(row as PDFTableRow);
         }
         protected override Syncfusion.DLS.Collections.TableColumnCollection CreateTableColumnCollectionImpl(Table table)
         {
-            PDFTableColumnCollection columnCollection = new PDFTableColumnCollection(table as PDFTable);
-            return columnCollection;
+            return new PDFTableColumnCollection(table as PDFTable);
         }
 
         /// <summary>

@@ -124,8 +124,7 @@ namespace Syncfusion.Pdf.DLS
         {
             // This goes through AppendParagraphItem, so the document's item factory decides the
             // type. The cast returns null if that item is not an IPDFTable.
-            IPDFTable pdfTable = this.AppendParagraphItem(ParagraphItemType.Table) as IPDFTable;
-            return pdfTable;
+            return this.AppendParagraphItem(ParagraphItemType.Table) as IPDFTable;
         }
 
         /// <summary>

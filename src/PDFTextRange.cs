@@ -271,8 +271,7 @@ namespace Syncfusion.Pdf.DLS
                     this.m_pdfFont = doc.Fonts.Add(family);
                     break;
                 case FontObjectType.TrueType:
-                    System.Drawing.Font trueTypeFont = CreateSysFont();
-                    this.m_pdfFont = doc.Fonts.Add(trueTypeFont);
+                    this.m_pdfFont = doc.Fonts.Add(CreateSysFont());
                     break;
                 case FontObjectType.TrueTypeEmbedded:
                     // An embedded font comes from its file when a file name is given; otherwise it
@@ -283,8 +282,7 @@ namespace Syncfusion.Pdf.DLS
                     }
                     else
                     {
-                        System.Drawing.Font sysFont = CreateSysFont();
-                        this.m_pdfFont = doc.Fonts.Add(sysFont);
+                        this.m_pdfFont = doc.Fonts.Add(CreateSysFont());
                     }
                     break;
                 case FontObjectType.Cjk:
@@ -320,11 +318,9 @@ namespace Syncfusion.Pdf.DLS
             {
                 fontStyle = fontStyle | System.Drawing.FontStyle.Strikeout;
             }
-            // Creates the sys.drawing.drawing. font.
-            System.Drawing.Font font = new System.Drawing.Font(this.CharacterFormat.FontName,
+            // Creates the System.Drawing font.
+            return new System.Drawing.Font(this.CharacterFormat.FontName,
                 this.CharacterFormat.FontSize, fontStyle);
-            //Returns created sys.drawing.drawing. font.
-            return font;
         }
 
         /// <summary>

@@ -237,8 +237,7 @@ namespace Syncfusion.Pdf.DLS
         public IPDFCertificateStore GetCertificateStore()
         {
             // Each call returns a new store; nothing is cached.
-            IPDFCertificateStore store = new PDFCertificateStore();
-            return store;
+            return new PDFCertificateStore();
         }
 
         /// <summary>
@@ -247,8 +246,7 @@ namespace Syncfusion.Pdf.DLS
         /// <returns> certificate store.</returns>
         public IPDFCertificateStore GetCertificateStore(StoreType storeType)
         {
-            IPDFCertificateStore store = new PDFCertificateStore(storeType);
-            return store;
+            return new PDFCertificateStore(storeType);
         }
 
         /// <summary>
@@ -259,8 +257,7 @@ namespace Syncfusion.Pdf.DLS
         /// <returns>certificate store.</returns>
         public IPDFCertificateStore GetCertificateStore(string pfxFileName, string password)
         {
-            IPDFCertificateStore store = new PDFCertificateStore(pfxFileName, password);
-            return store;
+            return new PDFCertificateStore(pfxFileName, password);
         }
 
         #region Support Methods

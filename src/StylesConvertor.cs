@@ -140,8 +140,7 @@ namespace Syncfusion.Pdf.DLS
 				throw new ArgumentNullException("document");
 			}
 
-			IPDFGraphicState state = document.InnerDocument.CreateGraphicState();
-			return state;
+			return document.InnerDocument.CreateGraphicState();
 		}
 
 		private static void ApplyTransform(IPDFGraphicState state, Shape shape)
