@@ -723,12 +723,12 @@ namespace Syncfusion.Pdf.DLS
 
         private IPDFFont GetCachedFont()
         {
-            IPDFFont cachedScriptFont = null;
+            IPDFFont cachedFont = null;
 
             PDFDocument sDoc = m_document.InnerDocument;
 
             // check already existing fonts, up to the first that matches.
-            for( int i = 0, count = sDoc.Fonts.Count; i < count && cachedScriptFont == null; i++ )
+            for( int i = 0, count = sDoc.Fonts.Count; i < count && cachedFont == null; i++ )
             {
                 PDFFontWrapper wrapFont = sDoc.Fonts[i] as PDFFontWrapper;
                 if( wrapFont != null )
@@ -738,23 +738,23 @@ namespace Syncfusion.Pdf.DLS
                         switch( this.FontObjectType )
                         {
                             case FontObjectType.Standard:
-                                cachedScriptFont = this.CheckStandart( wrapFont );
+                                cachedFont = this.CheckStandart( wrapFont );
                                 break;
                             case FontObjectType.TrueType:
-                                cachedScriptFont = this.CheckTrueType( wrapFont );
+                                cachedFont = this.CheckTrueType( wrapFont );
                                 break;
                             case FontObjectType.TrueTypeEmbedded:
-                                cachedScriptFont = this.CheckTrueTypeEmbedded( wrapFont );
+                                cachedFont = this.CheckTrueTypeEmbedded( wrapFont );
                                 break;
                             case FontObjectType.Cjk:
-                                cachedScriptFont = this.CheckCjk( wrapFont );
+                                cachedFont = this.CheckCjk( wrapFont );
                                 break;
                         }
                     }
                 }
             }
 
-            return cachedScriptFont;
+            return cachedFont;
         }
         private IPDFFont CreateFontFromSettings()
         {

@@ -253,7 +253,7 @@ namespace Syncfusion.Pdf.DLS
             
             bool result = base.ReadXmlContent(reader);
             PDFLogicDocument doc = Document as PDFLogicDocument;
-            bool find = false;
+            bool found = false;
             // A CertificateID element whose serial number is empty, or is not found in the store,
             // throws. The buffered properties are then never applied.
             if (reader.TagName == "CertificateID")
@@ -268,7 +268,7 @@ namespace Syncfusion.Pdf.DLS
                         if (cert != null)
                         {
                             m_cert = cert.Clone() as PDFCertificate;
-                            find = true;
+                            found = true;
                             this.Reason = (string)this.m_tmpProperties[0];
                             // VisualEffects keeps its value when the attribute was absent.
                             if (this.m_tmpProperties[1] != null)
@@ -279,7 +279,7 @@ namespace Syncfusion.Pdf.DLS
                         }
                     }
                 }
-                if (!find)
+                if (!found)
                 {
                     throw new ArgumentException("Can't find valid certificate from Xml data.");
                 }

@@ -394,16 +394,16 @@ namespace Syncfusion.Pdf.DLS
         public void SetDefaultRadioButton(string name)
         {
             int i = 0;
-            bool flag = false;
+            bool found = false;
             for (i = 0; i < Items.Count; i++)
             {
                 if ((m_items[i] as PDFRadioButton).Name == name)
                 {
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag)
+            if (found)
             {
                 SetDefaultRadioButton(i);
             }
