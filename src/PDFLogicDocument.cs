@@ -31,7 +31,7 @@ namespace Syncfusion.Pdf.DLS
         private ViewerPreferences m_viewerPreferences = new ViewerPreferences();
 
         /// <summary>
-        /// Level of compression of the documet.
+        /// Level of compression of the document.
         /// </summary>
         private CompressionLevel m_compressionLevel = CompressionLevel.Normal;
 
@@ -61,12 +61,12 @@ namespace Syncfusion.Pdf.DLS
         private PDFTemplateAreaCollection m_stamps;
 
         /// <summary>
-        /// Fields the collection o bookmarks.
+        /// Fields the collection of bookmarks.
         /// </summary>
         private PDFBookmarkCollection m_bookmark;
 
         /// <summary>
-        /// Fields the colle ction of the document's actions.
+        /// Fields the collection of the document's actions.
         /// </summary>
         private PDFDocumentActions m_actions;
 
@@ -198,7 +198,7 @@ namespace Syncfusion.Pdf.DLS
         }
 
         /// <summary>
-        /// Gets collecton of bookmarks of the document.
+        /// Gets collection of bookmarks of the document.
         /// </summary>
         public PDFBookmarkCollection BookmarkTree
         {

@@ -12,7 +12,7 @@ namespace Syncfusion.Pdf.DLS
     {
         #region Constructors
         /// <summary>
-        /// Creates new instance of PDFTableColum.
+        /// Creates new instance of PDFTableColumn.
         /// </summary>
         /// <param name="table">Parent table.</param>
         public PDFTableColumn(Table table)
