@@ -25,7 +25,7 @@ namespace Syncfusion.Pdf.DLS
 
 		private IPDFPage m_layoutPage;
 
-        private DLSFieldType m_fieldType = 0;
+        private DLSFieldType m_fieldType = DLSFieldType.Unknown;
         private RectangleF m_layoutBounds = RectangleF.Empty;
 
         #endregion
@@ -237,7 +237,7 @@ namespace Syncfusion.Pdf.DLS
             Type fieldEnumType = typeof(DLSFieldType);
             base.ReadXmlAttributes(reader);
             // Only an exact, case-sensitive match to a DLSFieldType name is accepted; a missing or
-            // unknown value falls back to 0.
+            // unknown value falls back to Unknown.
             string fieldType = reader.ReadString("FieldType");
             string[] names = System.Enum.GetNames(fieldEnumType);
             bool isContains = false;
@@ -254,7 +254,7 @@ namespace Syncfusion.Pdf.DLS
                 m_fieldType = (DLSFieldType)Enum.Parse(fieldEnumType, fieldType);
             }
             else
-                m_fieldType = 0;
+                m_fieldType = DLSFieldType.Unknown;
         }
         #endregion
 
